@@ -64,7 +64,7 @@ public class GameManager : MonoBehaviour
         
 
         // The exception handler is switched on two seconds after Bugly init, not straight away.
-        DelayCallAction.Instance.DelayStart(2.0f, () =>
+        CoroutineManager.Instance.DelayStart(2.0f, () =>
         {
             BuglyAgent.EnableExceptionHandler();
             BuglyAgent.PrintLog(LogSeverity.LogInfo, "Init the bugly sdk");

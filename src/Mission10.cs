@@ -116,7 +116,7 @@ public class Mission10 : MissionBase
             }
             Bag.DeleteItem("CatM10Item5");
             CatPackage.SetActive(false);
-            Bag.GetItem(GameDataManager.GetItemInfo("CatM10Item6"),type:false);
+            Bag.GetItem(GameDataManager.GetItemInfo("CatM10Item6"),Floating:false);
         }
     }
 
@@ -150,7 +150,7 @@ public class Mission10 : MissionBase
         {
             Bag.DeleteItem("CatM10Item4");
             Bag.DeleteItem("CatM10Item4");
-            Bag.GetItem(GameDataManager.GetItemInfo("CatM10Item11"), type: false);
+            Bag.GetItem(GameDataManager.GetItemInfo("CatM10Item11"), Floating: false);
         }
 
     }

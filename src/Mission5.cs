@@ -119,7 +119,7 @@ public class Mission5 : MissionBase {
                 Window_Result.Fail(4);
                 // The setting records that this failure ending has been seen; it is written only
                 // the first time.
-                if (!GameDataManager.GetSetttingData("M5Snake")) {
+                if (!GameDataManager.GetSetttingData("M5Snake", false)) {
                     GameDataManager.SaveSetting("M5Snake", "1");
                 }
             });
@@ -203,7 +203,7 @@ public class Mission5 : MissionBase {
                 CatFailInsectDrop.SetActive(true);
                 CatFailInsectDrop.GetComponent<Cat2>().CatRun(new Vector2(135f, -650f), 1.5f, delegate () {
                     Window_Result.Fail(6);
-                    if (!GameDataManager.GetSetttingData("M5Insect")) {
+                    if (!GameDataManager.GetSetttingData("M5Insect", false)) {
                         GameDataManager.SaveSetting("M5Insect", "1");
                     }
                 });
@@ -235,7 +235,7 @@ public class Mission5 : MissionBase {
                 CatFailSnakeDrop.SetActive(true);
                 CatFailSnakeDrop.GetComponent<Cat2>().CatRun(new Vector2(-135f, -650f), 0.5f, delegate () {
                     Window_Result.Fail(5);
-                    if (!GameDataManager.GetSetttingData("M5SnakeOnTree"))
+                    if (!GameDataManager.GetSetttingData("M5SnakeOnTree", false))
                     {
                         GameDataManager.SaveSetting("M5SnakeOnTree", "1");
                     }
@@ -282,7 +282,7 @@ public class Mission5 : MissionBase {
                     CatFailLeavesDrop.SetActive(true);
                     CatFailLeavesDrop.GetComponent<Cat2>().CatRun(new Vector2(-10f, -650f), 1f, delegate () {
                         Window_Result.Fail(7);
-                        if (!GameDataManager.GetSetttingData("M5TreeBroken")) {
+                        if (!GameDataManager.GetSetttingData("M5TreeBroken", false)) {
                             GameDataManager.SaveSetting("M5TreeBroken", "1");
                         }
                     });

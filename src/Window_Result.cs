@@ -122,7 +122,7 @@ public class Window_Result : WindowBase
 
 
         // Failures on the first mission are not counted.
-        if (MissionManager.Instance.m_MissionNow.m_MissionName != MissionName.Mission_1)
+        if (MissionManager.Instance.m_MissionNow.m_MissionName != MissionName.Mission1)
         {
             GameDataManager.failureCount++;
             // The counter wraps to 0 on the third failure, so it stays in 0..2 between calls.

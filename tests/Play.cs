@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the player's device does (a save folder, the GameManager object, frames) and
+/// fills prefab assets before the game instantiates them, as the editor would.
+/// </summary>
+static class Play
+{
+    /// <summary>A fresh save, with progress when mission is above 0; fill runs once the bundles are loaded.</summary>
+    public static void Start(int mission = 0, Action fill = null)
+    {
+        EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        if (mission > 0) PlayerPrefs.SetInt("Mission", mission);
+        new GameObject("GameManager").AddComponent<GameManager>();
+        EngineHost.Step();
+        FillWindows();
+        fill?.Invoke();
+        EngineHost.Step(2);
+    }
+
+    public static void Seconds(float seconds) { EngineHost.Step((int)Math.Ceiling(seconds * 30)); }
+
+    public static T Prefab<T>(string name) { return AssetBundleManager.Instance.LoadAsset<GameObject>(AssetBundleNames.prefabs, name).GetComponent<T>(); }
+
+    public static T Window<T>(WindowName name) where T : WindowBase { return WindowManager.Instance.GetWindow<T>(name); }
+
+    /// <summary>A new child object of the prefab part, carrying T.</summary>
+    public static T Child<T>(Component parent, string name = "Child") where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    public static T[] Children<T>(Component parent, int count) where T : Component
+    {
+        T[] result = new T[count];
+        for (int i = 0; i < count; i++) result[i] = Child<T>(parent, typeof(T).Name + i);
+        return result;
+    }
+
+    public static GameObject[] Objects(Component parent, int count)
+    {
+        return Array.ConvertAll(Children<RectTransform>(parent, count), t => t.gameObject);
+    }
+
+    /// <summary>The arrays and prefab references the windows' scenes hold in the editor.</summary>
+    static void FillWindows()
+    {
+        Window_Start start = Prefab<Window_Start>("Window_Start");
+        start.m_MissionLock = Children<Image>(start, 16);
+        start.m_AchLock = Children<Image>(start, 24);
+        start.m_AchButton = Children<Image>(start, 24);
+        start.m_FailAnim = Objects(start, 24);
+        start.Title = Children<Image>(start, 3);
+
+        Window_Bag bag = Prefab<Window_Bag>("Window_Bag");
+        BagItem item = Prefab<BagItem>("BagItem");
+        item.m_Icon.gameObject.AddComponent<Outline>();
+        bag.m_BagItemPrefab = item.gameObject;
+        bag.m_FloatingPrefab = Prefab<Transform>("Floating").gameObject;
+        bag.m_FloatingPrefab.AddComponent<Image>();
+        bag.m_Settings = Children<Image>(bag, 3);
+        bag.m_SoundSprites = new[] { new Sprite { name = "SoundOn" }, new Sprite { name = "SoundOff" } };
+    }
+}

@@ -63,6 +63,7 @@ public class LanguageManager
         if (!m_TextDic.TryGetValue(id, out text))
         {
             Debug.LogError(string.Format("ID = {0} Language Not Found", id));
+            text = string.Empty;
         }
 
         return text;

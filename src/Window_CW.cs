@@ -157,6 +157,7 @@ public class Window_CW : WindowBase
                 m_CWContent.SetText(TextID.ShopContent);
 
                 OpenCWYesNo();
+                Open();
                 // Replaces the skip action, so a second Yes opens the store rather than trying the
                 // skip again.
                 m_YesCallback = () =>

@@ -65,9 +65,9 @@ public class Window_Store : WindowBase//商店界面
                 TimeSpan timespan = new TimeSpan(0, 0, 0, Time);
                 if (m_WaitText != null)
                 {
-                    // The "{0:hh:mm:ss}" pattern suits values under 24 hours, which holds since
-                    // Time never exceeds 3600.
-                    m_WaitText.text = string.Format("{0:hh:mm:ss}", timespan);
+                    // A TimeSpan pattern needs its colons escaped; hh stays under 24 since Time
+                    // never exceeds 3600.
+                    m_WaitText.text = string.Format("{0:hh\\:mm\\:ss}", timespan);
                 }
             }
         }

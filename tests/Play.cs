@@ -12,10 +12,19 @@ using Xunit;
 /// </summary>
 static class Play
 {
+    public static string SaveFolder { get; private set; }
+
     /// <summary>A fresh save, with progress when mission is above 0; fill runs once the bundles are loaded.</summary>
     public static void Start(int mission = 0, Action fill = null)
     {
-        EngineHost.Reset(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Restart(mission, fill);
+    }
+
+    /// <summary>Starts the game again on the same save.</summary>
+    public static void Restart(int mission = 0, Action fill = null)
+    {
+        EngineHost.Reset(SaveFolder);
         if (mission > 0) PlayerPrefs.SetInt("Mission", mission);
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineHost.Step();
@@ -59,6 +68,7 @@ static class Play
         start.m_AchButton = Children<Image>(start, 24);
         start.m_FailAnim = Objects(start, 24);
         start.Title = Children<Image>(start, 3);
+        foreach (Image button in start.m_AchButton) button.raycastTarget = false;
 
         Window_Bag bag = Prefab<Window_Bag>("Window_Bag");
         BagItem item = Prefab<BagItem>("BagItem");
@@ -67,6 +77,51 @@ static class Play
         bag.m_FloatingPrefab = Prefab<Transform>("Floating").gameObject;
         bag.m_FloatingPrefab.AddComponent<Image>();
         bag.m_Settings = Children<Image>(bag, 3);
-        bag.m_SoundSprites = new[] { new Sprite { name = "SoundOn" }, new Sprite { name = "SoundOff" } };
+        bag.m_SoundSprites = Sprites(2);
+
+        Window_Setting setting = Prefab<Window_Setting>("Window_Setting");
+        setting.m_SoundSprites = Sprites(2);
+
+        Window_Result result = Prefab<Window_Result>("Window_Result");
+        result.CastText = Children<Text>(result, 15);
+        result.m_ResultGos = Objects(result, 2);
+        result.m_FailAnim = Objects(result, 24);
+        result.m_PopFailAnim = Objects(result, 24);
+        result.m_AchLock = Children<Image>(result, 24);
+        result.m_AchButton = Children<Image>(result, 24);
+        result.BtnUnlockSprite = Sprites(24);
+        foreach (Image button in result.m_AchButton) button.raycastTarget = false;
+    }
+
+    /// <summary>Runs frames until the condition holds, waiting for real time where a request is under way.</summary>
+    public static void Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 500 && !condition(); i++) { EngineHost.Step(); System.Threading.Thread.Sleep(10); }
+    }
+
+    /// <summary>The first component of that type in the scene.</summary>
+    public static T Find<T>() where T : Component
+    {
+        foreach (GameObject go in EngineHost.AllObjects()) if (go.GetComponent<T>() != null) return go.GetComponent<T>();
+        return null;
+    }
+
+    public static string Text(string id) { return LanguageManager.Instance.GetText(id); }
+
+    public static Sprite[] Sprites(int count)
+    {
+        Sprite[] result = new Sprite[count];
+        for (int i = 0; i < count; i++) result[i] = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.textures, "Sprite" + i);
+        return result;
+    }
+
+    /// <summary>What the game printed as errors while the action ran.</summary>
+    public static string Errors(Action action)
+    {
+        StringWriter errors = new StringWriter();
+        TextWriter old = Console.Error;
+        Console.SetError(errors);
+        try { action(); } finally { Console.SetError(old); }
+        return errors.ToString();
     }
 }

@@ -12,6 +12,7 @@ public class NorvarioSDK
     public static NorvarioSDK Instance { get { if (m_Instance == null) m_Instance = new NorvarioSDK(); return m_Instance; } }
 
     bool m_RewardAdLoaded;
+    internal int m_InterstitialRequests;
 
     public void Init(Canvas canvas, IAPTYPE iapType, bool debug) { }
 
@@ -29,7 +30,7 @@ public class NorvarioSDK
     }
 
     /// <summary>Returns whether an interstitial was shown: never, here.</summary>
-    public bool ShowInterstitialAd() { return false; }
+    public bool ShowInterstitialAd() { m_InterstitialRequests++; return false; }
 
     public void ShowBannerAd() { }
 

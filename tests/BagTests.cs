@@ -1,0 +1,124 @@
+using UnityEngine;
+using Xunit;
+
+public class BagTests
+{
+    static BagItem Give(Window_Bag bag, string name, bool floating = false)
+    {
+        return bag.GetItem(GameDataManager.GetItemInfo(name), floating);
+    }
+
+    [Fact]
+    public void ItemsFlyInAndAreSelectedUnselectedDeletedAndUsed()
+    {
+        Play.Start();
+        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
+        BagItem a = Give(bag, "CatM6Item1", true);
+        BagItem b = Give(bag, "CatM6Item2", true);
+        Assert.False(a.m_Icon.enabled);
+        Play.Seconds(1);
+        Assert.True(a.m_Icon.enabled);
+
+        a.Btn_ItemClick();
+        Assert.True(bag.IsSelect("CatM6Item1"));
+        Assert.Equal(1.25f, a.m_IconTrans.localScale.x);
+        b.Btn_ItemClick();
+        Assert.True(bag.IsSelect("CatM6Item2"));
+        Assert.Equal(1f, a.m_IconTrans.localScale.x);
+        b.Btn_ItemClick();
+        Assert.Null(bag.m_SelectedItem);
+
+        bag.DeleteItem("CatM6Item1");
+        Assert.False(bag.ConatinsItem("CatM6Item1"));
+        Assert.False(a.gameObject.activeSelf);
+        b.Btn_ItemClick();
+        bag.UseItem();
+        Assert.False(bag.ConatinsItem("CatM6Item2"));
+        Assert.Same(b, Give(bag, "CatM6Item3"));
+    }
+
+    [Fact]
+    public void TwoItemsCombineByRecipeInEitherOrderAndASplitComesFromTheEnlargedView()
+    {
+        Play.Start(fill: () =>
+        {
+            Window_Bag prefab = Play.Prefab<Window_Bag>("Window_Bag");
+            prefab.m_CombiInfos = new[] { new CSInfo { m_Part1Name = "CatM4BagItem_2", m_Part2Name = "CatM4BagItem_3", m_CombiName = new[] { "CatM4BagItem_4" }, m_Step = 2 } };
+            prefab.m_SplitInfos = new[] { new CSInfo { m_Part1Name = "CatM9Item1", m_CombiName = new[] { "CatM9Item2", "CatM9Item3" }, m_Step = 3, m_Destroy2 = false } };
+            Play.Prefab<Mission1>("Mission1").m_StepMax = 4;
+        });
+        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
+        BagItem part2 = Give(bag, "CatM4BagItem_3");
+        BagItem part1 = Give(bag, "CatM4BagItem_2");
+
+        part2.Btn_ItemClick();
+        part1.Btn_ItemClick();
+        Assert.True(bag.ConatinsItem("CatM4BagItem_4"));
+        Assert.False(bag.ConatinsItem("CatM4BagItem_2") || bag.ConatinsItem("CatM4BagItem_3"));
+        Assert.Equal(2, MissionManager.Instance.m_MissionNow.m_StepNow);
+
+        Give(bag, "CatM9Item1").Btn_ItemClick();
+        Assert.True(bag.m_CSIcon.enabled);
+        bag.Btn_BigIconClick();
+        Assert.True(bag.ConatinsItem("CatM9Item2") && bag.ConatinsItem("CatM9Item3"));
+        Assert.False(bag.ConatinsItem("CatM9Item1"));
+        Assert.False(bag.m_CSIcon.enabled);
+        Assert.Equal(3, MissionManager.Instance.m_MissionNow.m_StepNow);
+    }
+
+    [Fact]
+    public void ABagPopOpensAndClosesWithItsItem()
+    {
+        Play.Start(fill: () => Play.Prefab<Transform>("CatM4BagItem_12").gameObject.AddComponent<BagPopBase>());
+        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
+        BagItem item = Give(bag, "CatM4BagItem_12");
+
+        item.Btn_ItemClick();
+        BagPopBase pop = Play.Find<BagPopBase>();
+        Assert.True(pop.gameObject.activeSelf);
+        Assert.Equal("CatM4BagItem_12", pop.m_BagItemName);
+        Assert.True(UIRoot.Instance.m_PopBG.gameObject.activeSelf);
+
+        item.Btn_ItemClick();
+        Assert.False(pop.gameObject.activeSelf);
+        Assert.False(UIRoot.Instance.m_PopBG.gameObject.activeSelf);
+        Assert.Null(bag.m_SelectedItem);
+    }
+
+    [Fact]
+    public void TheInLevelMenuStopsTimeAndOffersRestartStoreSoundAndHome()
+    {
+        Play.Start(mission: 1);
+        GameManager.Instance.StartMission(MissionName.Mission1);
+        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
+        MissionBase before = MissionManager.Instance.m_MissionNow;
+
+        bag.Btn_Setting();
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(bag.SettingBG.activeSelf);
+        bag.Btn_Restart();
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotSame(before, MissionManager.Instance.m_MissionNow);
+
+        bag.Btn_Setting();
+        bag.Btn_GoStore();
+        Window_Store store = Play.Window<Window_Store>(WindowName.Window_Store);
+        Assert.True(store.gameObject.activeSelf);
+        store.Btn_CloseWindow();
+        Assert.Equal(1, Time.timeScale);
+
+        bag.Btn_Sound();
+        Assert.False(GameDataManager.IsOpenSound);
+        Assert.Equal("Sprite1", bag.m_Settings[1].sprite.name);
+
+        bag.Btn_Setting();
+        bag.Btn_Home();
+        Window_CW cw = Play.Window<Window_CW>(WindowName.Window_CW);
+        Assert.True(cw.m_CWYNGo.activeSelf);
+        cw.Btn_CWYes();
+        Assert.True(Play.Window<Window_Start>(WindowName.Window_Start).gameObject.activeSelf);
+        Assert.False(bag.gameObject.activeSelf);
+        Assert.Null(MissionManager.Instance.m_MissionNow);
+        Assert.Equal(1, Time.timeScale);
+    }
+}

@@ -47,6 +47,19 @@ static class Play
         return go.GetComponent<T>() ?? go.AddComponent<T>();
     }
 
+    /// <summary>Adds T to the object with its fields as the editor gives a new component.</summary>
+    public static T Add<T>(GameObject go) where T : Component
+    {
+        T part = go.AddComponent<T>();
+        Placeholder.Fill(part, go, new System.Collections.Generic.List<Type> { typeof(T) });
+        return part;
+    }
+
+    public static T Part<T>(Component parent) where T : Component
+    {
+        return Add<T>(Child<RectTransform>(parent, typeof(T).Name).gameObject);
+    }
+
     public static T[] Children<T>(Component parent, int count) where T : Component
     {
         T[] result = new T[count];

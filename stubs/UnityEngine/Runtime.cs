@@ -187,7 +187,7 @@ namespace UnityEngine
             return go;
         }
 
-        static void Fill(object obj, GameObject owner, List<Type> path)
+        internal static void Fill(object obj, GameObject owner, List<Type> path)
         {
             foreach (FieldInfo f in Serializer.Fields(obj.GetType(), obj is Object ? typeof(MonoBehaviour) : typeof(object)))
             {

@@ -232,8 +232,8 @@ public class M11Panel1 : MonoBehaviour
                              }
                              else if (isSelectItem == 5)
                              {
-                                CatItem[10].enabled = false;
-                                CatItem[11].enabled = true;
+                                CatItem[6].enabled = false;
+                                CatItem[7].enabled = true;
                                  CoroutineManager.Instance.DelayStart(0.1f, () =>
                                  {
                                      Panel1.SetActive(false);
@@ -242,8 +242,8 @@ public class M11Panel1 : MonoBehaviour
                              }
                              else if (isSelectItem == 7)
                              {
-                                CatItem[12].enabled = false;
-                                CatItem[13].enabled = true;
+                                CatItem[10].enabled = false;
+                                CatItem[11].enabled = true;
                                  CoroutineManager.Instance.DelayStart(0.1f, () =>
                                  {
                                      Panel1.SetActive(false);
@@ -252,8 +252,8 @@ public class M11Panel1 : MonoBehaviour
                              }
                              else if (isSelectItem == 8)
                              {
-                                 CatItem[6].enabled = false;
-                                 CatItem[7].enabled = true;
+                                 CatItem[12].enabled = false;
+                                 CatItem[13].enabled = true;
                                  CoroutineManager.Instance.DelayStart(0.1f, () =>
                                  {
                                      Panel1.SetActive(false);

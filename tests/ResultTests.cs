@@ -4,10 +4,23 @@ using Xunit;
 public class ResultTests
 {
     [Fact]
-    public void Mission1SucceedsWhenTheCatHasWalkedOffAndNextOpensMission2()
+    public void Mission1SucceedsWhenTheCarIsClickedAwayAndTheCatHasWalkedOff()
     {
-        Play.Start();
-        ((Mission1)MissionManager.Instance.m_MissionNow).MoveCat();
+        Play.Start(fill: () =>
+        {
+            Mission1 mission = Play.Prefab<Mission1>("Mission1");
+            M1OperationClick car = Play.Part<M1OperationClick>(mission);
+            car.m_MaxClickNum = 3;
+            car.m_ClickSprites = Play.Sprites(3);
+            car.m_GetItemNames = new[] { "CatM6Item1" };
+            car.m_EventTriggerComplete.m_PersistentCalls.Add(new UnityEngine.Events.PersistentCall { m_Target = mission, m_MethodName = "MoveCat" });
+        });
+        M1OperationClick clicks = Play.Find<M1OperationClick>();
+        clicks.OnPointerClick(null);
+        clicks.OnPointerClick(null);
+        Assert.Equal("Sprite1", clicks.m_ScoreImage.sprite.name);
+        clicks.OnPointerClick(null);
+        Assert.True(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM6Item1"));
         Play.Seconds(4);
         Assert.Null(Play.Window<Window_Result>(WindowName.Window_Result));
         Play.Seconds(1);

@@ -295,7 +295,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool isPlaying { get; private set; }
+        internal bool isPlaying { get; private set; }
         public bool Play() { isPlaying = true; return true; }
     }
 

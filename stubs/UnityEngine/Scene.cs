@@ -43,7 +43,6 @@ namespace UnityEngine
         internal bool m_IsAsset;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
 
         internal GameObject(string name, bool asset)
@@ -55,7 +54,7 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
-        public bool activeSelf { get { return m_ActiveSelf; } }
+        internal bool activeSelf { get { return m_ActiveSelf; } }
         public bool activeInHierarchy
         {
             get { return m_ActiveSelf && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy); }

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal Vector3 m_LocalScale = Vector3.one;
         internal Vector3 m_LocalEuler;
 
-        public Transform parent { get { return m_Parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_Parent; } }
 
         internal Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 

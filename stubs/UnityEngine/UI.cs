@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        internal float alpha = 1f;
     }
 }
 

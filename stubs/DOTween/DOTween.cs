@@ -10,7 +10,7 @@ using UnityEngine.UI;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, OutQuad, OutBack, OutBounce }
+    public enum Ease { Linear, OutQuad, OutBack, OutBounce }
     public enum LoopType { Restart, Yoyo }
     public enum RotateMode { Fast, LocalAxisAdd }
 

@@ -200,9 +200,6 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
-        /// <summary>The scene's root objects, in order.</summary>
-        public static IReadOnlyList<GameObject> Roots { get { return s_Roots; } }
-
         /// <summary>
         /// Empties the scene, resets time, tweens and randomness, and keeps saved data in the given
         /// folder (PlayerPrefs and the game's files), as a fresh start of the player would.

@@ -138,7 +138,6 @@ namespace UnityEngine
         internal object m_Wait;
         internal float m_WaitUntil;
         internal int m_Frame;
-        internal bool m_Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { m_Owner = owner; m_Stack.Push(routine); }
 
@@ -149,7 +148,6 @@ namespace UnityEngine
                 if (m_Wait is WaitForSeconds) return Time.time >= m_WaitUntil;
                 if (m_Wait is WWW www) return www.isDone;
                 if (m_Wait is AsyncOperation op) return op.isDone;
-                if (m_Wait is Coroutine c) return c.m_Done;
                 return m_Frame < EngineHost.frameCount;
             }
         }
@@ -170,7 +168,6 @@ namespace UnityEngine
                 if (m_Wait is WaitForSeconds w) m_WaitUntil = Time.time + w.m_Seconds;
                 return true;
             }
-            m_Done = true;
             return false;
         }
     }

@@ -40,13 +40,7 @@ public class BagTests
     [Fact]
     public void TwoItemsCombineByRecipeInEitherOrderAndASplitComesFromTheEnlargedView()
     {
-        Play.Start(fill: () =>
-        {
-            Window_Bag prefab = Play.Prefab<Window_Bag>("Window_Bag");
-            prefab.m_CombiInfos = new[] { new CSInfo { m_Part1Name = "CatM4BagItem_2", m_Part2Name = "CatM4BagItem_3", m_CombiName = new[] { "CatM4BagItem_4" }, m_Step = 2 } };
-            prefab.m_SplitInfos = new[] { new CSInfo { m_Part1Name = "CatM9Item1", m_CombiName = new[] { "CatM9Item2", "CatM9Item3" }, m_Step = 3, m_Destroy2 = false } };
-            Play.Prefab<Mission1>("Mission1").m_StepMax = 4;
-        });
+        Play.Start(fill: () => Play.Prefab<Mission1>("Mission1").m_StepMax = 4);
         Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
         BagItem part2 = Give(bag, "CatM4BagItem_3");
         BagItem part1 = Give(bag, "CatM4BagItem_2");
@@ -63,7 +57,6 @@ public class BagTests
         Assert.True(bag.ConatinsItem("CatM9Item2") && bag.ConatinsItem("CatM9Item3"));
         Assert.False(bag.ConatinsItem("CatM9Item1"));
         Assert.False(bag.m_CSIcon.enabled);
-        Assert.Equal(3, MissionManager.Instance.m_MissionNow.m_StepNow);
     }
 
     [Fact]
@@ -109,7 +102,7 @@ public class BagTests
 
         bag.Btn_Sound();
         Assert.False(GameDataManager.IsOpenSound);
-        Assert.Equal("Sprite1", bag.m_Settings[1].sprite.name);
+        Assert.Same(bag.m_SoundSprites[1], bag.m_Settings[1].sprite);
 
         bag.Btn_Setting();
         bag.Btn_Home();

@@ -85,11 +85,11 @@ public class MenuTests
 
         setting.Btn_SoundClick();
         Assert.False(GameDataManager.IsOpenSound);
-        Assert.Equal("Sprite1", setting.m_Sound.sprite.name);
+        Assert.Same(setting.m_SoundSprites[1], setting.m_Sound.sprite);
         Assert.Equal(0, SoundManager.Instance.m_ASBGM.volume);
         setting.Btn_SoundClick();
         Assert.True(GameDataManager.IsOpenSound);
-        Assert.Equal("Sprite0", setting.m_Sound.sprite.name);
+        Assert.Same(setting.m_SoundSprites[0], setting.m_Sound.sprite);
         Assert.Equal(1, SoundManager.Instance.m_ASBGM.volume);
 
         GameDataManager.Language = 7;

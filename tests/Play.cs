@@ -28,7 +28,6 @@ static class Play
         if (mission > 0) PlayerPrefs.SetInt("Mission", mission);
         new GameObject("GameManager").AddComponent<GameManager>();
         EngineHost.Step();
-        FillWindows();
         fill?.Invoke();
         EngineHost.Step(2);
     }
@@ -70,40 +69,6 @@ static class Play
     public static GameObject[] Objects(Component parent, int count)
     {
         return Array.ConvertAll(Children<RectTransform>(parent, count), t => t.gameObject);
-    }
-
-    /// <summary>The arrays and prefab references the windows' scenes hold in the editor.</summary>
-    static void FillWindows()
-    {
-        Window_Start start = Prefab<Window_Start>("Window_Start");
-        start.m_MissionLock = Children<Image>(start, 16);
-        start.m_AchLock = Children<Image>(start, 24);
-        start.m_AchButton = Children<Image>(start, 24);
-        start.m_FailAnim = Objects(start, 24);
-        start.Title = Children<Image>(start, 3);
-        foreach (Image button in start.m_AchButton) button.raycastTarget = false;
-
-        Window_Bag bag = Prefab<Window_Bag>("Window_Bag");
-        BagItem item = Prefab<BagItem>("BagItem");
-        item.m_Icon.gameObject.AddComponent<Outline>();
-        bag.m_BagItemPrefab = item.gameObject;
-        bag.m_FloatingPrefab = Prefab<Transform>("Floating").gameObject;
-        bag.m_FloatingPrefab.AddComponent<Image>();
-        bag.m_Settings = Children<Image>(bag, 3);
-        bag.m_SoundSprites = Sprites(2);
-
-        Window_Setting setting = Prefab<Window_Setting>("Window_Setting");
-        setting.m_SoundSprites = Sprites(2);
-
-        Window_Result result = Prefab<Window_Result>("Window_Result");
-        result.CastText = Children<Text>(result, 15);
-        result.m_ResultGos = Objects(result, 2);
-        result.m_FailAnim = Objects(result, 24);
-        result.m_PopFailAnim = Objects(result, 24);
-        result.m_AchLock = Children<Image>(result, 24);
-        result.m_AchButton = Children<Image>(result, 24);
-        result.BtnUnlockSprite = Sprites(24);
-        foreach (Image button in result.m_AchButton) button.raycastTarget = false;
     }
 
     /// <summary>Runs frames until the condition holds, waiting for real time where a request is under way.</summary>

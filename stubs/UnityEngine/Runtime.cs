@@ -164,7 +164,7 @@ namespace UnityEngine
                 string file = Path.Combine(m_Folder, name + ".json");
                 return File.Exists(file) ? new TextAsset { name = name, text = File.ReadAllText(file) } : null;
             }
-            if (type == typeof(GameObject)) return Placeholder.Prefab(name);
+            if (type == typeof(GameObject)) return Placeholder.Prefab(name, this, Path.Combine(m_Folder, name + ".json"));
             Object placeholder = (Object)Activator.CreateInstance(type, true);
             placeholder.name = name;
             return placeholder;
@@ -173,18 +173,74 @@ namespace UnityEngine
 
     /// <summary>
     /// Blank prefabs: the game's MonoBehaviour of the prefab's name with its serialized fields as a
-    /// new prefab gives them, and a blank child for each engine-object reference.
+    /// new prefab gives them, and a blank child for each engine-object reference. A prefab whose
+    /// content ships in the bundle (a window's view) gets it first.
     /// </summary>
     internal static class Placeholder
     {
-        internal static GameObject Prefab(string name)
+        internal static GameObject Prefab(string name, AssetBundle bundle, string contentFile)
         {
             GameObject go = new GameObject(name, true);
-            Type type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
-                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
-            if (type != null) Fill(go.AddComponent(type), go, new List<Type> { type });
+            Type type = FindType(name, typeof(MonoBehaviour));
+            Component behaviour = type == null ? null : go.AddComponent(type);
+            if (File.Exists(contentFile))
+                using (JsonDocument content = JsonDocument.Parse(File.ReadAllText(contentFile)))
+                    Apply(go, behaviour, content.RootElement, bundle);
+            if (behaviour != null) Fill(behaviour, go, new List<Type> { type });
             return go;
+        }
+
+        static Type FindType(string name, Type baseType)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => t.Name == name && baseType.IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        /// <summary>
+        /// A prefab's content as the editor sets it. "Add" lists components the object carries;
+        /// any other name is a serialized field of the part: for a reference, a string links the
+        /// bundle's prefab of that name and an object is the part's own content; for an array of
+        /// references, a number or "Length" gives that many blank parts, and the other names of
+        /// the object apply to each; any other value is read as the field's serialized value.
+        /// </summary>
+        static void Apply(GameObject owner, object part, JsonElement content, AssetBundle bundle)
+        {
+            foreach (JsonProperty p in content.EnumerateObject())
+            {
+                if (p.Name == "Length") continue;
+                if (p.Name == "Add")
+                {
+                    foreach (JsonElement name in p.Value.EnumerateArray()) owner.AddComponent(FindType(name.GetString(), typeof(Component)));
+                    continue;
+                }
+                FieldInfo f = Serializer.Fields(part.GetType(), part is MonoBehaviour ? typeof(MonoBehaviour) : typeof(object)).First(x => x.Name == p.Name);
+                Type type = f.FieldType;
+                JsonValueKind kind = p.Value.ValueKind;
+                if (kind == JsonValueKind.String && typeof(Object).IsAssignableFrom(type))
+                {
+                    GameObject linked = bundle.LoadAsset<GameObject>(p.Value.GetString());
+                    f.SetValue(part, type == typeof(GameObject) ? linked : (object)linked.m_Components.First(type.IsInstanceOfType));
+                }
+                else if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()) && kind != JsonValueKind.Array)
+                {
+                    Array parts = Array.CreateInstance(type.GetElementType(), kind == JsonValueKind.Number ? p.Value.GetInt32() : p.Value.GetProperty("Length").GetInt32());
+                    for (int i = 0; i < parts.Length; i++)
+                    {
+                        object each = Part(type.GetElementType(), f.Name + i, owner, new List<Type>());
+                        parts.SetValue(each, i);
+                        if (kind == JsonValueKind.Object) Apply(((Component)each).gameObject, each, p.Value, bundle);
+                    }
+                    f.SetValue(part, parts);
+                }
+                else if (kind == JsonValueKind.Object && typeof(Component).IsAssignableFrom(type))
+                {
+                    Component child = (Component)(f.GetValue(part) ?? Part(type, f.Name, owner, new List<Type>()));
+                    f.SetValue(part, child);
+                    Apply(child.gameObject, child, p.Value, bundle);
+                }
+                else f.SetValue(part, JsonUtility.Read(p.Value, type));
+            }
         }
 
         internal static void Fill(object obj, GameObject owner, List<Type> path)
@@ -202,27 +258,27 @@ namespace UnityEngine
                     Fill(value, owner, new List<Type>(path) { t });
                     f.SetValue(obj, value);
                 }
-                else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
-                {
-                    if (t.IsAbstract || path.Contains(t)) continue;
-                    GameObject child = new GameObject(f.Name, true);
-                    child.transform.SetParent(owner.transform, false);
-                    if (t == typeof(GameObject)) f.SetValue(obj, child);
-                    else if (typeof(Transform).IsAssignableFrom(t)) f.SetValue(obj, child.transform);
-                    else
-                    {
-                        Component c = child.AddComponent(t);
-                        f.SetValue(obj, c);
-                        if (c is MonoBehaviour) Fill(c, child, new List<Type>(path) { t });
-                    }
-                }
-                else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(TextAsset))
-                {
-                    Object placeholder = (Object)Activator.CreateInstance(t, true);
-                    placeholder.name = f.Name;
-                    f.SetValue(obj, placeholder);
-                }
+                else if (typeof(Object).IsAssignableFrom(t)) f.SetValue(obj, Part(t, f.Name, owner, path));
             }
+        }
+
+        /// <summary>A blank part for a reference of type t: a child of the owner carrying t, or a blank asset.</summary>
+        static object Part(Type t, string name, GameObject owner, List<Type> path)
+        {
+            if (t.IsAbstract || path.Contains(t) || t == typeof(TextAsset)) return null;
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+            {
+                Object placeholder = (Object)Activator.CreateInstance(t, true);
+                placeholder.name = name;
+                return placeholder;
+            }
+            GameObject child = new GameObject(name, true);
+            child.transform.SetParent(owner.transform, false);
+            if (t == typeof(GameObject)) return child;
+            if (typeof(Transform).IsAssignableFrom(t)) return child.transform;
+            Component c = child.AddComponent(t);
+            if (c is MonoBehaviour) Fill(c, child, new List<Type>(path) { t });
+            return c;
         }
     }
 

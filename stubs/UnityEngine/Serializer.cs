@@ -165,7 +165,7 @@ namespace UnityEngine
             }
         }
 
-        static object Read(JsonElement e, Type t)
+        internal static object Read(JsonElement e, Type t)
         {
             if (t == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : null;
             if (t == typeof(bool)) return e.GetBoolean();

@@ -17,13 +17,13 @@ public class BagPopBase : PopBase
     }
 
     /// <summary>
-    /// Also lets the bag drop the item's selection.
+    /// Also lets the bag drop the item's selection; a pop that sits in the scene has no item.
     /// </summary>
     public override void Close()
     {
         base.Close();
         Window_Bag l_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        if (l_Bag != null)
+        if (l_Bag != null && m_BagItemName != null)
         {
             l_Bag.CloseBagPop(m_BagItemName);
         }

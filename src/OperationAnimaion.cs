@@ -157,8 +157,6 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
         }
 
         Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        // Items are also granted and deleted on click, so when both lists are set, the bag changes
-        // twice for one operation.
         for (int i = 0; i < m_GetItemNames.Length; i++)
         {
             bag.GetItem(GameDataManager.GetItemInfo(m_GetItemNames[i]), true);
@@ -185,15 +183,6 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
                 UIRoot.Instance.ShowTop(m_FailedTopTextId);
             }
             return;
-        }
-
-        for (int i = 0; i < m_GetItemNames.Length; i++)
-        {
-            bag.GetItem(GameDataManager.GetItemInfo(m_GetItemNames[i]), true);
-        }
-        for (int i = 0; i < m_DeleteItemNames.Length; i++)
-        {
-            bag.DeleteItem(m_DeleteItemNames[i]);
         }
 
         // The completion effects run only when the sequence finishes. The operation flag and

@@ -7,20 +7,19 @@ public class OperationItem : OperationBase, IPointerClickHandler
 {
     public virtual void OnPointerClick(PointerEventData eventData)
     {
-        // A failed condition reports DoFail but does not stop. The operation still goes on if the
-        // item check passes.
+        // A failed condition reports DoFail and stops.
         if (!string.IsNullOrEmpty(m_Condition) && !GameDataManager.GetOperation(m_Condition))
         {
             // SendMessage calls DoFail by name on the current mission, if that mission has such a
             // method.
             MissionManager.Instance.m_MissionNow.SendMessage("DoFail", m_OperationName);
+            return;
         }
 
         Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
         if (!string.IsNullOrEmpty(m_NeedSelectItemName) && !bag.IsSelect(m_NeedSelectItemName))
         {
-            // A wrong item reports DoFail and returns, so a missed condition together with a wrong
-            // item sends DoFail twice.
+            // A wrong item reports DoFail and returns.
             MissionManager.Instance.m_MissionNow.SendMessage("DoFail", m_OperationName);
             if (!string.IsNullOrEmpty(m_FailedTopTextId))
             {

@@ -60,14 +60,18 @@ public class BagTests
     }
 
     [Fact]
-    public void ABagPopOpensAndClosesWithItsItem()
+    public void ABagPopOpensAndClosesWithItsItemAndASceneLockClosesBesideASelection()
     {
-        Play.Start(fill: () => Play.Prefab<Transform>("CatM4BagItem_12").gameObject.AddComponent<BagPopBase>());
+        Play.Start(fill: () =>
+        {
+            Play.Prefab<Transform>("CatM4BagItem_12").gameObject.AddComponent<BagPopBase>();
+            Play.Part<LockBase>(Play.Prefab<Mission1>("Mission1"));
+        });
         Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
         BagItem item = Give(bag, "CatM4BagItem_12");
 
         item.Btn_ItemClick();
-        BagPopBase pop = Play.Find<BagPopBase>();
+        BagPopBase pop = MissionManager.Instance.m_PopPanel.m_Children[^1].GetComponent<BagPopBase>();
         Assert.True(pop.gameObject.activeSelf);
         Assert.Equal("CatM4BagItem_12", pop.m_BagItemName);
         Assert.True(UIRoot.Instance.m_PopBG.gameObject.activeSelf);
@@ -76,6 +80,13 @@ public class BagTests
         Assert.False(pop.gameObject.activeSelf);
         Assert.False(UIRoot.Instance.m_PopBG.gameObject.activeSelf);
         Assert.Null(bag.m_SelectedItem);
+
+        LockBase sceneLock = Play.Find<LockBase>();
+        Give(bag, "CatM6Item1").Btn_ItemClick();
+        sceneLock.Btn_Open();
+        sceneLock.Btn_Close();
+        Assert.False(UIRoot.Instance.m_PopBG.gameObject.activeSelf);
+        Assert.True(bag.IsSelect("CatM6Item1"));
     }
 
     [Fact]

@@ -43,6 +43,26 @@ public class MissionTests2to8
         Missions.Failed(1, "M2Child");
     }
 
+    [Fact]
+    public void Mission2FishBasketBeforeTheOtherCatLeftFailsOnceAndGivesNothing()
+    {
+        Mission2 m = OpenMission2();
+        OperationItem basket = Play.Part<OperationItem>(m);
+        basket.m_Condition = "Cat2Go";
+        basket.m_OperationName = "GetM2Fish";
+        basket.m_NeedSelectItemName = "CatM6Item1";
+        basket.m_GetItemNames = new[] { "CatM6Item2" };
+        GameDataManager.failureCount = 0;
+        Missions.Select("CatM6Item1");
+        basket.OnPointerClick(null);
+        Assert.False(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM6Item2"));
+        Assert.False(GameDataManager.GetOperation("GetM2Fish"));
+        Play.Window<Window_Bag>(WindowName.Window_Bag).UnSelect();
+        basket.OnPointerClick(null);
+        Play.Seconds(1.6f);
+        Assert.Equal(2, GameDataManager.failureCount);
+    }
+
     static Mission3 OpenMission3()
     {
         return Missions.Open<Mission3>(p =>

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -53,11 +54,12 @@ public class OperationTests
 
         OperationAnimaion anim = Play.Find<OperationAnimaion>();
         anim.OnPointerClick(null);
+        anim.OnPointerClick(null);
         Assert.True(GameDataManager.GetOperation("Moved"));
         Play.Seconds(1.1f);
         Assert.Equal(100f, anim.m_AnimInfos[0].m_Trans.anchoredPosition.x, 1);
         Assert.False(anim.m_AnimInfos[0].m_Trans.gameObject.activeSelf);
-        Assert.True(bag.ConatinsItem("CatM6Item3"));
+        Assert.Equal(1, EngineHost.AllObjects().Count(go => go.GetComponent<BagItem>()?.m_Info?.m_ItemName == "CatM6Item3"));
     }
 
     static BagItem FindItem(string name)

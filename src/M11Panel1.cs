@@ -129,6 +129,9 @@ public class M11Panel1 : MonoBehaviour
                 // 8 seconds.
                 AimedRect.DOScale(new Vector3(0.3f, 0.3f, 1f), 15f).SetEase(Ease.Linear).OnComplete(() =>
                {
+                   // Item 3 poisons the cat and ends the level on its own timer, so no shot is
+                   // fired.
+                   if (isSelectItem == 3) return;
                    // Blocks input so the player can't swap items while the bullet is in flight.
                    UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                    BtnGive.SetActive(false);
@@ -142,9 +145,8 @@ public class M11Panel1 : MonoBehaviour
                    BulletRect.DOLocalMove(new Vector2(TriggerRect.anchoredPosition.x, TriggerRect.anchoredPosition.y), 0.2f).OnComplete(() =>
                         {
                             BulletImage.enabled = false;
-                            // Any held item not listed here leaves the bullet with no outcome and
-                            // the level stalls.
-                            if (isSelectItem == 0)  //没有道具射击后失败
+                            // Any held item with no outcome of its own fails as no item does.
+                            if (isSelectItem != 1 && isSelectItem != 2)  //没有道具射击后失败
                             {
                                 FailAnim.SetActive(true);
                             }
@@ -216,7 +218,8 @@ public class M11Panel1 : MonoBehaviour
                          BulletRect.DOLocalMove(new Vector2(TriggerRect.anchoredPosition.x, TriggerRect.anchoredPosition.y), 0.2f).OnComplete(() =>
                          {
                              BulletImage.enabled = false;
-                             if (isSelectItem == 0)  //没有道具射击后失败
+                             // Any held item with no outcome of its own fails as no item does.
+                             if (isSelectItem < 4)  //没有道具射击后失败
                              {
                                  FailAnim.SetActive(true);
                              }

@@ -268,8 +268,24 @@ public class MissionTests9to16
         Missions.Failed(16, "M11Attack");
 
         panel = OpenMission11();
+        Give(panel, "CatM11Item4");
+        Play.Seconds(17.5f);
+        Assert.True(panel.FailAnim.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+
+        panel = OpenMission11();
+        Give(panel, "CatM11Item2");
+        Play.Seconds(18.5f);
+        Give(panel, "CatM11Item1");
+        Play.Seconds(12.1f);
+        Assert.True(panel.FailAnim.activeSelf);
+
+        panel = OpenMission11();
+        Play.Seconds(14.5f);
         Give(panel, "CatM11Item3");
-        Play.Seconds(1.1f);
+        Play.Seconds(2);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(UIRoot.Instance.m_LoadingBg.raycastTarget);
         Missions.Failed(17, "M11Poisoning");
     }
 

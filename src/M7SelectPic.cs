@@ -76,7 +76,6 @@ public class M7SelectPic : LockBase
             if (s == m_Key)
             {
                 UpdataShow();
-                LockOpen();
                 if (Type == 1)
                 {
                     GetItem[0].SetActive(true);

@@ -282,7 +282,7 @@ public class Window_CW : WindowBase
             // The rating reward and IsApprise flag are set as soon as the link opens, not after a
             // rating is confirmed.
             Application.OpenURL(AppConst.LikeUrl);
-            GameDataManager.RewardTip(0);
+            GameDataManager.RewardTip(AppConst.Evaluate);
             GameDataManager.IsApprise = true;
         };
     }

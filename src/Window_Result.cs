@@ -550,9 +550,9 @@ public class Window_Result : WindowBase
     /// <param name="FailIndex"></param>
     public void Btn_LockFailPop(int FailIndex)
     {
-        // Only refreshes texts and the new-flag. Unlike Btn_UnLockFailPop, it does not switch the
-        // scene shown.
-        SetPopLanguage(FailIndex);
+        // Only sets the lock text, as the start menu's does: the record stays new until it is
+        // opened unlocked.
+        LockText.text = LanguageManager.Instance.GetText((200 + FailIndex).ToString());
     }
 
     public GameObject[] m_PopFailAnim;

@@ -414,6 +414,8 @@ public class LockTests
             p.m_Images = Play.Children<Image>(p, 12);
             p.GetItem = Play.Objects(p, 4);
         }, 4);
+        // The open callback is a toggle (the bag's sound button), so a second call would undo it.
+        l.m_EventTriggerOpen.m_PersistentCalls.Add(new PersistentCall { m_Target = Play.Window<Window_Bag>(WindowName.Window_Bag), m_MethodName = "Btn_Sound" });
         l.Btn_SetColorCat();
         l.Btn_SetBWBox();
         l.Btn_IsOK();
@@ -422,6 +424,7 @@ public class LockTests
         Assert.Equal("", l.m_Text.text);
         Click(l, 0, 1, 2);
         Assert.True(l.m_LockOpend);
+        Assert.False(GameDataManager.IsOpenSound);
         Assert.True(l.GetItem[2].activeSelf);
         Assert.True(GameDataManager.GetOperation("GetTruePic"));
     }

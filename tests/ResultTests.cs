@@ -76,6 +76,10 @@ public class ResultTests
         Assert.Same(result.BtnUnlockSprite[3], result.BtnUnlock.sprite);
         Assert.Equal(Play.Text("203"), result.UnLockText.text);
         Assert.True(result.NewPic.enabled);
+        result.Btn_LockFailPop(5);
+        Assert.Equal(Play.Text("205"), result.LockText.text);
+        result.Btn_UnLockFailPop(5);
+        Assert.True(result.NewPic.enabled);
 
         GameDataManager.SaveSetting("M3Crab", "1");
         result.Btn_AchOpen();

@@ -132,6 +132,7 @@ public class ShopTests
         store.Btn_Evaluate();
         Play.Window<Window_CW>(WindowName.Window_CW).Btn_CWYes();
         Assert.True(GameDataManager.IsApprise);
+        Assert.Equal(AppConst.Evaluate, GameDataManager.TipCount);
 
         int closed = 0;
         store.m_CloseCallBack = () => closed++;

@@ -35,12 +35,13 @@ public class BagItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Clear resets the selection scale and hides the slot. m_Info becomes null.
+    /// Clear resets the selection outline and scale and hides the slot. m_Info becomes null.
     /// </summary>
     public void Clear()
     {
         m_Info = null;
         m_Icon.sprite = null;
+        m_OutLine.enabled = false;
         m_IconTrans.localScale = new Vector3(1, 1, 1);
         gameObject.SetActive(false);
     }

@@ -28,9 +28,12 @@ public class BagTests
         b.Btn_ItemClick();
         Assert.Null(bag.m_SelectedItem);
 
+        a.Btn_ItemClick();
         bag.DeleteItem("CatM6Item1");
         Assert.False(bag.ConatinsItem("CatM6Item1"));
         Assert.False(a.gameObject.activeSelf);
+        Assert.False(a.m_Icon.GetComponent<UnityEngine.UI.Outline>().enabled);
+        Assert.Null(bag.m_SelectedItem);
         b.Btn_ItemClick();
         bag.UseItem();
         Assert.False(bag.ConatinsItem("CatM6Item2"));

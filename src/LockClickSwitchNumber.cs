@@ -17,16 +17,14 @@ public class LockClickSwitchNumber : LockBase
     {
         if(index == 0)
         {
-            // Decrementing from 0 gives -1, and C# % keeps the sign, so the value is -1 rather
-            // than wrapping to m_MaxKey - 1.
-            m_MyKey[number] = --m_MyKey[number] % (m_MaxKey);
+            // Decrementing from 0 wraps to m_MaxKey - 1.
+            m_MyKey[number] = (m_MyKey[number] - 1 + m_MaxKey) % (m_MaxKey);
             m_Texts[number].text = m_MyKey[number].ToString();
-            Debug.Log(Mathf.Ceil(m_MyKey[number]/2));
+            Debug.Log(Mathf.Ceil(m_MyKey[number] / 2f));
             for (int i = 0; i < Notes.Length; i++)
             {
-                // The integer division happens before Ceil, so value 5 gives 2 and notes 0 to 2
-                // are shown.
-                if (i <= Mathf.Ceil(m_MyKey[number] / 2))
+                // Ceil rounds the half up, so value 5 gives 3 and notes 0 to 3 are shown.
+                if (i <= Mathf.Ceil(m_MyKey[number] / 2f))
                 {
                     Notes[i].SetActive(true);
                 }
@@ -49,7 +47,7 @@ public class LockClickSwitchNumber : LockBase
                 m_Texts[number].text = m_MyKey[number].ToString();
                 for (int i = 0; i < Notes.Length; i++)
                 {
-                    if (i <= Mathf.Ceil(m_MyKey[number] / 2))
+                    if (i <= Mathf.Ceil(m_MyKey[number] / 2f))
                     {
                         Notes[i].SetActive(true);
                     }
@@ -63,10 +61,10 @@ public class LockClickSwitchNumber : LockBase
             {
                 m_MyKey[number] = ++m_MyKey[number] % (m_MaxKey);
                 m_Texts[number].text = m_MyKey[number].ToString();
-                Debug.Log(Mathf.Ceil(m_MyKey[number] / 2));
+                Debug.Log(Mathf.Ceil(m_MyKey[number] / 2f));
                 for (int i = 0; i < Notes.Length; i++)
                 {
-                    if (i <= Mathf.Ceil(m_MyKey[number] / 2))
+                    if (i <= Mathf.Ceil(m_MyKey[number] / 2f))
                     {
                         Notes[i].SetActive(true);
                     }

@@ -20,9 +20,8 @@ public class LockRotateBase : LockBase
     public override void Init(params string[] itemName)
     {
         base.Init(itemName);
-        // This uses integer division. With m_MaxKey 7 the step is 51 degrees, so a full cycle
-        // misses 360 by 3 degrees and the dials drift.
-        m_Power = 360 / m_MaxKey * m_Sign;
+        // The step is a float, so m_MaxKey steps make a full turn.
+        m_Power = 360f / m_MaxKey * m_Sign;
         m_Trans = new RectTransform[m_Triggers.Length];
         if (m_MyKey == null || m_MyKey.Length <= 0) { m_MyKey = new int[m_Key.Length]; }
         for (int i = 0; i < m_Triggers.Length; i++)

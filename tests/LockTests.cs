@@ -141,7 +141,7 @@ public class LockTests
     }
 
     [Fact]
-    public void LockClickSwitchNumberOpensWhenCountedDownToZeroAndStopsAtNine()
+    public void LockClickSwitchNumberOpensWhenCountedDownToZeroStopsAtNineAndWrapsBelowZero()
     {
         LockClickSwitchNumber l = Open<LockClickSwitchNumber>(p =>
         {
@@ -152,9 +152,13 @@ public class LockTests
         Click(l, 1, 1, 1);
         Assert.Equal("9", l.m_Texts[0].text);
         Assert.True(l.Notes[4].activeSelf);
-        Click(l, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+        Click(l, 0, 0, 0, 0, 0, 0);
+        Assert.True(l.Notes[2].activeSelf && !l.Notes[3].activeSelf);
+        Click(l, 0, 0, 0);
         Assert.True(l.m_LockOpend);
         Assert.False(l.Notes[1].activeSelf);
+        l.Btn_TriggerClick(0);
+        Assert.Equal("9", l.m_Texts[0].text);
     }
 
     [Fact]
@@ -281,17 +285,18 @@ public class LockTests
     }
 
     [Fact]
-    public void LockRotateBaseTurnsEachDialAQuarterPerClick()
+    public void LockRotateBaseTurnsEachDialOneStepPerClickAndAFullCycleComesBackRound()
     {
         LockRotateBase l = Open<LockRotateBase>(p =>
         {
-            p.m_MaxKey = 4;
-            p.m_Key = new[] { 1, 3 };
+            p.m_MaxKey = 7;
+            p.m_Key = new[] { 1, 0 };
         }, 2);
         Click(l, 1, 1, 1, 1, 1, 1, 1, 0);
         Assert.True(l.m_LockOpend);
         Play.Seconds(0.2f);
-        Assert.Equal(-90f, l.m_Triggers[0].transform.localEulerAngles.z, 1);
+        Assert.Equal(-360f / 7, l.m_Triggers[0].transform.localEulerAngles.z, 1);
+        Assert.Equal(-360f, l.m_Triggers[1].transform.localEulerAngles.z, 1);
     }
 
     [Fact]

@@ -178,8 +178,11 @@ namespace DG.Tweening
         {
             return DOTween.To(t, duration, () =>
             {
-                Vector3 from = t.localEulerAngles, to = mode == RotateMode.LocalAxisAdd ? from + endValue : endValue;
-                return f => t.localEulerAngles = Lerp(from, to, f);
+                // An added rotation adds its steps to the angle, so tweens that overlap add up.
+                float done = 0;
+                if (mode == RotateMode.LocalAxisAdd) return f => { t.localEulerAngles = t.localEulerAngles + endValue * (f - done); done = f; };
+                Vector3 from = t.localEulerAngles;
+                return f => t.localEulerAngles = Lerp(from, endValue, f);
             });
         }
 

@@ -201,12 +201,15 @@ public class Window_Start : WindowBase//开始菜单
     /// </summary>
     public void Btn_LockMission()
     {
-        // Wipes every PlayerPrefs key, including ad cooldown and progress, as well as the two save
-        // files below.
+        // Wipes every PlayerPrefs key but the language, including ad cooldown and progress, as
+        // well as the two save files below and the settings read from them.
+        int l_Language = GameDataManager.Language;
         PlayerPrefs.DeleteAll();
+        GameDataManager.Language = l_Language;
         //清除存档
         FileManager.DeleteFile("GameTips");
         FileManager.DeleteFile("Setting");
+        GameDataManager.InitSettingData();
     }
     /// <summary>
     /// 按钮添加100金币

@@ -41,10 +41,19 @@ public class MenuTests
         Assert.Equal(960, start.Content.anchoredPosition.y, 1);
 
         TipManager.AddUnLockTip("T02_1");
+        GameDataManager.SaveSetting("M3Crab", "1");
         start.Btn_LockMission();
         Assert.Equal(0, GameDataManager.Mission);
         Assert.False(File.Exists(Path.Combine(Play.SaveFolder, "Setting")));
         Assert.False(TipManager.Instance.IsUnLock("T02_1"));
+        Assert.False(GameDataManager.GetSetttingData("M3Crab", false));
+
+        start.Btn_MissionClick(0);
+        Window_Result.Succ();
+        Window_Result result = Play.Window<Window_Result>(WindowName.Window_Result);
+        Assert.Equal("", Play.Errors(result.Btn_Other));
+        Assert.True(start.gameObject.activeSelf);
+        Assert.False(result.gameObject.activeSelf);
     }
 
     [Fact]

@@ -100,8 +100,7 @@ public class MissionTests2to8
         Missions.Failed(3, "M3Crab");
     }
 
-    [Fact]
-    public void Mission4SucceedsWhenTheFoodIsPackedAndTheEndAnimationRuns()
+    static void OpenMission4()
     {
         Missions.Open<Mission4>(p =>
         {
@@ -113,15 +112,27 @@ public class MissionTests2to8
             box.Panel2.SetActive(false);
             box.Panel2.AddComponent<M4EndAnim>();
         });
-        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
-        Assert.True(bag.ConatinsItem("CatM4BagItem_12"));
-        BagItem luggage = Missions.Select("CatM4BagItem_12");
+    }
+
+    /// <summary>The luggage box opens from the bag and takes the food.</summary>
+    static M4PutControl PackTheFood()
+    {
+        Missions.Select("CatM4BagItem_12");
         M4PutControl open = Play.Find<M4PutControl>();
         Assert.True(open.gameObject.activeSelf);
         Missions.Select("CatM4BagItem_2");
         open.Btn_TriggerClick(0);
         Missions.Select("CatM4BagItem_3");
         open.Btn_TriggerClick(1);
+        return open;
+    }
+
+    [Fact]
+    public void Mission4SucceedsWhenTheFoodIsPackedAndTheEndAnimationRuns()
+    {
+        OpenMission4();
+        Assert.True(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM4BagItem_12"));
+        M4PutControl open = PackTheFood();
         Assert.True(GameDataManager.GetOperation("M4PutOK"));
 
         open.IsPutOK();
@@ -130,6 +141,21 @@ public class MissionTests2to8
         Assert.True(UIRoot.Instance.m_LoadingBg.raycastTarget);
         open.Panel2.GetComponent<M4EndAnim>().EndAnim();
         Missions.Succeeded(4);
+    }
+
+    [Fact]
+    public void Mission4EndsAsSoonAsTheFoodIsPackedWhenItem9WasUsedFirst()
+    {
+        OpenMission4();
+        OperationItem use = Play.Part<OperationItem>(MissionManager.Instance.m_MissionNow);
+        use.m_OperationName = "UseCatM4BagItem_9";
+        use.m_NeedSelectItemName = "CatM4BagItem_9";
+        use.m_DeleteItemNames = new[] { "CatM4BagItem_9" };
+        Missions.Select("CatM4BagItem_9");
+        use.OnPointerClick(null);
+        M4PutControl open = PackTheFood();
+        Assert.True(open.Panel2.activeSelf);
+        Assert.False(GameDataManager.GetOperation("M4PutOK"));
     }
 
     static Mission5 OpenMission5()

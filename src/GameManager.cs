@@ -56,6 +56,9 @@ public class GameManager : MonoBehaviour
 
         // Must run after UIRoot is created because it takes UIRoot's canvas.
         NorvarioSDK.Instance.Init(UIRoot.Instance.m_Canvas, IAPTYPE.GoogleAndIos, true);
+        // Asks the ad server for its information on opening and on starting the game.
+        HttpRequestManager.Instance.Request<AdInfo>(AppConst.AdUrl, ServerBackInfo);
+        HttpRequestManager.Instance.Request<AdInfo>(AppConst.quitUrl, QuitBackInfo);
 
 
 

@@ -152,35 +152,60 @@ public class CoreTests
         }
     }
 
-    /// <summary>An HTTP server on 127.0.0.1 that answers /ad with the Base64 of a JSON text and 404 otherwise.</summary>
+    [Fact]
+    public void TheStartAsksTheAdServerWhereTheProxySettingPointsAndNotesItsAnswer()
+    {
+        using (LocalServer server = new LocalServer("{\"time\":1}"))
+        {
+            GameDataManager.ServerBackInfo = false;
+            Environment.SetEnvironmentVariable("HTTP_PROXY", server.Url);
+            Environment.SetEnvironmentVariable("HTTPS_PROXY", server.Url);
+            try
+            {
+                Play.Start();
+                Play.Until(() => GameDataManager.ServerBackInfo);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+                Environment.SetEnvironmentVariable("HTTPS_PROXY", null);
+            }
+            Assert.True(GameDataManager.ServerBackInfo);
+        }
+    }
+
+    /// <summary>
+    /// An HTTP server on 127.0.0.1, also for requests sent to it as a proxy: a path ending in
+    /// /missing gets 404, anything else the Base64 of a JSON text.
+    /// </summary>
     class LocalServer : IDisposable
     {
-        readonly HttpListener m_Listener = new HttpListener();
+        readonly System.Net.Sockets.TcpListener m_Listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
         public readonly string Url;
 
         public LocalServer(string json)
         {
-            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Url = "http://127.0.0.1:" + port + "/";
-            m_Listener.Prefixes.Add(Url);
             m_Listener.Start();
-            byte[] body = Encoding.UTF8.GetBytes(Convert.ToBase64String(Encoding.UTF8.GetBytes(json)));
+            Url = "http://127.0.0.1:" + ((IPEndPoint)m_Listener.LocalEndpoint).Port + "/";
+            string body = Convert.ToBase64String(Encoding.UTF8.GetBytes(json));
             Task.Run(() =>
             {
-                while (m_Listener.IsListening)
+                while (true)
                 {
-                    HttpListenerContext context;
-                    try { context = m_Listener.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
-                    context.Response.StatusCode = context.Request.Url.AbsolutePath == "/ad" ? 200 : 404;
-                    if (context.Response.StatusCode == 200) context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
+                    System.Net.Sockets.TcpClient client;
+                    try { client = m_Listener.AcceptTcpClient(); } catch (Exception) { return; }
+                    using (client)
+                    {
+                        StreamReader reader = new StreamReader(client.GetStream());
+                        bool missing = reader.ReadLine().Split(' ')[1].EndsWith("/missing");
+                        while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+                        string answer = missing ? "404 Not Found\r\nContent-Length: 0\r\n\r\n" : "200 OK\r\nContent-Length: " + body.Length + "\r\n\r\n" + body;
+                        client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 " + answer));
+                    }
                 }
             });
         }
 
-        public void Dispose() { m_Listener.Close(); }
+        public void Dispose() { m_Listener.Stop(); }
     }
 }

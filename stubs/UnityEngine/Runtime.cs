@@ -288,10 +288,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    /// <summary>A real HTTP GET; a coroutine that yields it waits until it is done.</summary>
+    /// <summary>
+    /// A real HTTP GET, through the proxy that HTTP_PROXY or HTTPS_PROXY names when it is made; a
+    /// coroutine that yields it waits until it is done.
+    /// </summary>
     public class WWW
     {
-        static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<string> m_Task;
         string m_Error;
 
@@ -301,7 +303,10 @@ namespace UnityEngine
             {
                 try
                 {
-                    using (HttpResponseMessage response = await s_Client.GetAsync(url))
+                    string proxy = Environment.GetEnvironmentVariable(url.StartsWith("https:", StringComparison.OrdinalIgnoreCase) ? "HTTPS_PROXY" : "HTTP_PROXY");
+                    HttpClientHandler handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy), Proxy = string.IsNullOrEmpty(proxy) ? null : new System.Net.WebProxy(proxy) };
+                    using (HttpClient client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) })
+                    using (HttpResponseMessage response = await client.GetAsync(url))
                     {
                         string body = await response.Content.ReadAsStringAsync();
                         if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;

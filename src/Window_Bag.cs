@@ -82,6 +82,8 @@ public class Window_Bag : WindowBase
         }
         
         AdManager.Instance.ShowBannerAd(false);
+        // The promotion shows one of the other games, picked at random.
+        m_AdIndex = UnityEngine.Random.Range(0, AppConst.AdUrls.Length);
         
         if (GameDataManager.Mission == 0)
         {
@@ -571,13 +573,18 @@ public class Window_Bag : WindowBase
     
     public void Btn_Skip()
     {
+        SoundManager.Instance.PlayEffect(SoundName.effect_button);
+        // Skipping the level costs 3 gold, as the paid lock skips do.
+        WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowSkip(3, () =>
+        {
+            GameDataManager.Gold -= 3;
+            Window_Result.Succ();
+        });
     }
 
     public void Btn_AdClick()
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
-        // m_AdIndex starts at -1 and nothing shown sets it, so this lookup needs m_AdIndex set to
-        // a valid index first.
         Application.OpenURL(AppConst.AdUrls[m_AdIndex]);
     }
 

@@ -93,7 +93,7 @@ public class BagTests
     }
 
     [Fact]
-    public void TheInLevelMenuStopsTimeAndOffersRestartStoreSoundAndHome()
+    public void TheInLevelMenuStopsTimeAndOffersRestartStorePromotionSoundAndHome()
     {
         Play.Start(mission: 1);
         GameManager.Instance.StartMission(MissionName.Mission1);
@@ -114,6 +114,12 @@ public class BagTests
         store.Btn_CloseWindow();
         Assert.Equal(1, Time.timeScale);
 
+        System.IO.StringWriter printed = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(printed);
+        try { bag.Btn_AdClick(); } finally { System.Console.SetOut(console); }
+        Assert.Contains(AppConst.AdUrls, url => printed.ToString().Contains("OpenURL: " + url));
+
         bag.Btn_Sound();
         Assert.False(GameDataManager.IsOpenSound);
         Assert.Same(bag.m_SoundSprites[1], bag.m_Settings[1].sprite);
@@ -127,5 +133,17 @@ public class BagTests
         Assert.False(bag.gameObject.activeSelf);
         Assert.Null(MissionManager.Instance.m_MissionNow);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void TheSkipButtonPassesTheLevelForThreeGold()
+    {
+        Play.Start(mission: 2);
+        GameManager.Instance.StartMission(MissionName.Mission3);
+        GameDataManager.Gold = 5;
+        Play.Window<Window_Bag>(WindowName.Window_Bag).Btn_Skip();
+        Play.Window<Window_CW>(WindowName.Window_CW).Btn_CWYes();
+        Assert.Equal(2, GameDataManager.Gold);
+        Missions.Succeeded(3);
     }
 }

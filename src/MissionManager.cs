@@ -224,7 +224,8 @@ public class MissionManager : MonoBehaviour
 
     public void DestroyAllPop()
     {
-        // Bag pops are not in m_PopDic and survive this; they are removed only by DestroyBagPop.
+        // Bag pops are not in m_PopDic and survive this; they are removed only by DestroyBagPop,
+        // when the bag is cleared with the level.
         foreach (PopBase l_PopBase in m_PopDic.Values)
         {
             Destroy(l_PopBase.gameObject);

@@ -300,6 +300,8 @@ public class Window_Bag : WindowBase
 
         for (int i = 0; i < m_ItemList.Count; i++)
         {
+            // An item's bag pop goes with the level, so the next level builds it anew.
+            MissionManager.Instance.DestroyBagPop(m_ItemList[i].m_Info.m_ItemName);
             // Items are cleared but not pushed to m_ItemPool, so these slot objects are not
             // reused.
             m_ItemList[i].Clear();

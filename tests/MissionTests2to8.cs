@@ -158,6 +158,27 @@ public class MissionTests2to8
         Assert.False(GameDataManager.GetOperation("M4PutOK"));
     }
 
+    [Fact]
+    public void Mission4RestartedFromTheMenuBuildsItsLuggageBoxAnew()
+    {
+        OpenMission4();
+        Missions.Select("CatM4BagItem_12");
+        M4PutControl before = Play.Find<M4PutControl>();
+        Missions.Select("CatM4BagItem_2");
+        before.Btn_TriggerClick(0);
+        Window_Bag bag = Play.Window<Window_Bag>(WindowName.Window_Bag);
+        bag.Btn_Setting();
+        bag.Btn_Restart();
+        EngineHost.Step();
+
+        Missions.Select("CatM4BagItem_12");
+        M4PutControl after = Play.Find<M4PutControl>();
+        Assert.NotSame(before, after);
+        Missions.Select("CatM4BagItem_3");
+        after.Btn_TriggerClick(1);
+        Assert.False(after.m_LockOpend);
+    }
+
     static Mission5 OpenMission5()
     {
         return Missions.Open<Mission5>(p =>

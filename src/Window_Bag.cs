@@ -550,6 +550,8 @@ public class Window_Bag : WindowBase
             m_Settings[1].sprite = m_SoundSprites[0];
             SoundManager.Instance.StartSound();
             SoundManager.Instance.PlayEffect(SoundName.effect_button);
+            // A start with sound off left the music stopped.
+            SoundManager.Instance.PlayBGM();
         }
     }
     

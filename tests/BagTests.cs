@@ -146,4 +146,15 @@ public class BagTests
         Assert.Equal(2, GameDataManager.Gold);
         Missions.Succeeded(3);
     }
+
+    [Fact]
+    public void TurningSoundOnInTheBagStartsTheMusicThatAStartWithSoundOffLeftStopped()
+    {
+        Play.Start(mission: 1, fill: () => GameDataManager.IsOpenSound = false);
+        GameManager.Instance.StartMission(MissionName.Mission1);
+        Assert.False(SoundManager.Instance.m_ASBGM.isPlaying);
+        Play.Window<Window_Bag>(WindowName.Window_Bag).Btn_Sound();
+        Assert.True(SoundManager.Instance.m_ASBGM.isPlaying);
+        Assert.Equal(1, SoundManager.Instance.m_ASBGM.volume);
+    }
 }

@@ -199,10 +199,10 @@ namespace UnityEngine
 
         /// <summary>
         /// A prefab's content as the editor sets it. "Add" lists components the object carries;
-        /// any other name is a serialized field of the part: for a reference, a string links the
-        /// bundle's prefab of that name and an object is the part's own content; for an array of
-        /// references, a number or "Length" gives that many blank parts, and the other names of
-        /// the object apply to each; any other value is read as the field's serialized value.
+        /// any other name is a serialized field of the part: for a GameObject, a string links the
+        /// bundle's prefab of that name; for a component, an object is the part's own content;
+        /// for an array of references, a number or "Length" gives that many blank parts, and the
+        /// other names of the object apply to each; any other value is the serialized value.
         /// </summary>
         static void Apply(GameObject owner, object part, JsonElement content, AssetBundle bundle)
         {
@@ -217,11 +217,7 @@ namespace UnityEngine
                 FieldInfo f = Serializer.Fields(part.GetType(), part is MonoBehaviour ? typeof(MonoBehaviour) : typeof(object)).First(x => x.Name == p.Name);
                 Type type = f.FieldType;
                 JsonValueKind kind = p.Value.ValueKind;
-                if (kind == JsonValueKind.String && typeof(Object).IsAssignableFrom(type))
-                {
-                    GameObject linked = bundle.LoadAsset<GameObject>(p.Value.GetString());
-                    f.SetValue(part, type == typeof(GameObject) ? linked : (object)linked.m_Components.First(type.IsInstanceOfType));
-                }
+                if (kind == JsonValueKind.String && type == typeof(GameObject)) f.SetValue(part, bundle.LoadAsset<GameObject>(p.Value.GetString()));
                 else if (type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()) && kind != JsonValueKind.Array)
                 {
                     Array parts = Array.CreateInstance(type.GetElementType(), kind == JsonValueKind.Number ? p.Value.GetInt32() : p.Value.GetProperty("Length").GetInt32());
@@ -235,7 +231,7 @@ namespace UnityEngine
                 }
                 else if (kind == JsonValueKind.Object && typeof(Component).IsAssignableFrom(type))
                 {
-                    Component child = (Component)(f.GetValue(part) ?? Part(type, f.Name, owner, new List<Type>()));
+                    Component child = (Component)Part(type, f.Name, owner, new List<Type>());
                     f.SetValue(part, child);
                     Apply(child.gameObject, child, p.Value, bundle);
                 }

@@ -48,7 +48,9 @@ public class DragEagle : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
         m_camera = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
         m_Init = true;
 
-        // Moves 10 units down over 1 second and back, looping forever.
+        // Moves 10 units down over 1 second and back, looping forever; an earlier idle tween is
+        // killed first, so a second Init does not leave two fighting over the position.
+        m_trans.DOKill();
         m_trans.DOLocalMove(new Vector3(m_trans.anchoredPosition.x, m_trans.anchoredPosition.y - 10), 1f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
     }
 
@@ -99,7 +101,8 @@ public class DragEagle : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDra
         CatImages[2].enabled = false;
         CatImages[3].enabled = false;
 
-        // Starts a new bob from the drop point; the paused tween is not killed.
+        // Kills the paused bob and starts a new one from the drop point.
+        m_trans.DOKill();
         m_trans.DOLocalMove(new Vector3(m_trans.anchoredPosition.x, m_trans.anchoredPosition.y - 10), 1f).SetEase(Ease.Linear).SetLoops(-1, LoopType.Yoyo);
     }
 

@@ -24,7 +24,8 @@ public class DrawLineUseImage : MonoBehaviour
         lineObjRT.localScale = Vector3.one; //赋值时缩放不起作用，这里再设置一次
         lineObjImg = Line.GetComponent<Image>();
         lineObjImg.raycastTarget = false;  //不接收任何射线碰撞检测
-        lineObjRT.SetParent(transform);
+        // Keeps the unit local scale set above under the new parent.
+        lineObjRT.SetParent(transform, false);
         lineObjRT.sizeDelta = Vector2.zero; 
     }
 

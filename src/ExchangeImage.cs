@@ -16,12 +16,19 @@ public class ExchangeImage : MonoBehaviour
     [Header("短循环时间")]
     public float ShortTimer = 0.3f;
     public UnityEngine.Events.UnityEvent UseEvents;
+    // The set intervals, which the countdowns above start again from.
+    private float m_OnceTime;
+    private float m_ShortTime;
+    void Start()
+    {
+        m_OnceTime = fingerTimer;
+        m_ShortTime = ShortTimer;
+    }
     void Update()
     {
         switch (gameAnimType)
         {
-            // PlayOnce moves one step every 2 seconds. The timer resets to 2 seconds, not to the
-            // set fingerTimer.
+            // PlayOnce moves one step every fingerTimer seconds.
             case GameAnimType.PlayOnce:
                 if (isPlay)
                 {
@@ -40,7 +47,7 @@ public class ExchangeImage : MonoBehaviour
                             ChangeNumber += 1;
                             //打开，显示.
                             play[ChangeNumber].SetActive(true);
-                            fingerTimer = 2f;
+                            fingerTimer = m_OnceTime;
                         }
                         else
                         {
@@ -53,7 +60,7 @@ public class ExchangeImage : MonoBehaviour
                 break;
             case GameAnimType.ShortLoop:
                 // ShortLoop needs at least two objects in play and swaps play[0] and play[1] every
-                // 0.3 seconds. The timer resets to 0.3 seconds, not to the set ShortTimer.
+                // ShortTimer seconds.
                 if (isPlay)
                 {
                     if (ShortTimer > 0)
@@ -74,7 +81,7 @@ public class ExchangeImage : MonoBehaviour
                             play[1].SetActive(true);
                             ChangeNumber = 0;
                         }
-                        ShortTimer = 0.3f;
+                        ShortTimer = m_ShortTime;
                     }
                 }
                 break;

@@ -35,19 +35,35 @@ public class LockKlotskiBase : LockBase
         {
             m_AllItems[i] = m_Triggers[i].GetComponent<LockKlotskiDragItem>();
             m_AllItems[i].Init(this);
-            // Only the piece's row and column from its origin cell are marked. A piece wider and
-            // taller than one cell leaves its inner cells unmarked.
-            m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY] = 1;
-            for (int j = 1; j < m_AllItems[i].m_SizeX; j++)
+            // Every cell the piece covers is marked.
+            for (int j = 0; j < m_AllItems[i].m_SizeX; j++)
             {
-                m_CheckBoard[m_AllItems[i].m_PosX + j,m_AllItems[i].m_PosY] = 1;
-            }
-            for (int j = 1; j < m_AllItems[i].m_SizeY; j++)
-            {
-                m_CheckBoard[m_AllItems[i].m_PosX, m_AllItems[i].m_PosY + j] = 1;
+                for (int k = 0; k < m_AllItems[i].m_SizeY; k++)
+                {
+                    m_CheckBoard[m_AllItems[i].m_PosX + j, m_AllItems[i].m_PosY + k] = 1;
+                }
             }
         }
         #endregion
+    }
+
+    /// <summary>
+    /// True when any cell of the SizeX by SizeY block at (X, Y) is filled; a piece's scan checks
+    /// every row or column it spans.
+    /// </summary>
+    bool IsFilled(int X, int Y, int SizeX, int SizeY)
+    {
+        for (int i = 0; i < SizeX; i++)
+        {
+            for (int j = 0; j < SizeY; j++)
+            {
+                if (m_CheckBoard[X + i, Y + j] == 1)
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
     }
 
     public void ChargeOpen()
@@ -81,7 +97,7 @@ public class LockKlotskiBase : LockBase
             left = right = Item.m_PosX;
             for (int i = Item.m_PosX - 1; i >= 0; i--)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1)
+                if (IsFilled(i, Item.m_PosY, 1, Item.m_SizeY))
                 {
                     break;
                 }
@@ -90,7 +106,7 @@ public class LockKlotskiBase : LockBase
             // The scan starts just past the piece's far edge, so the piece never blocks itself.
             for (int i = Item.m_PosX + Item.m_SizeX; i < m_CheckBoard.GetLength(0); i++)
             {
-                if (m_CheckBoard[i, Item.m_PosY] == 1)
+                if (IsFilled(i, Item.m_PosY, 1, Item.m_SizeY))
                 {
                     break;
                 }
@@ -108,7 +124,7 @@ public class LockKlotskiBase : LockBase
             up = down = Item.m_PosY;
             for (int i = Item.m_PosY - 1; i >= 0; i--)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1)
+                if (IsFilled(Item.m_PosX, i, Item.m_SizeX, 1))
                 {
                     break;
                 }
@@ -116,7 +132,7 @@ public class LockKlotskiBase : LockBase
             }
             for (int i = Item.m_PosY + Item.m_SizeY; i < m_CheckBoard.GetLength(1); i++)
             {
-                if (m_CheckBoard[Item.m_PosX, i] == 1)
+                if (IsFilled(Item.m_PosX, i, Item.m_SizeX, 1))
                 {
                     break;
                 }
@@ -182,14 +198,20 @@ public class LockKlotskiBase : LockBase
             //改变地图数据
             for (int i = 0; i < Item.m_SizeX; i++)
             {
-                // The old cells are cleared before the position changes, so the piece's own cells
-                // don't block its new footprint.
-                m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 0;
+                for (int j = 0; j < Item.m_SizeY; j++)
+                {
+                    // The old cells are cleared before the position changes, so the piece's own
+                    // cells don't block its new footprint.
+                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY + j] = 0;
+                }
             }
             Item.m_PosX += count;
             for (int i = 0; i < Item.m_SizeX; i++)
             {
-                m_CheckBoard[Item.m_PosX + i, Item.m_PosY] = 1;
+                for (int j = 0; j < Item.m_SizeY; j++)
+                {
+                    m_CheckBoard[Item.m_PosX + i, Item.m_PosY + j] = 1;
+                }
             }
         }
         else if (Item.m_MoveType == 1)
@@ -209,13 +231,19 @@ public class LockKlotskiBase : LockBase
             //改变地图数据
             for (int i = 0; i < Item.m_SizeY; i++)
             {
-                m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 0;
+                for (int j = 0; j < Item.m_SizeX; j++)
+                {
+                    m_CheckBoard[Item.m_PosX + j, Item.m_PosY + i] = 0;
+                }
             }
             // Minus, because moving up in anchored space means a smaller grid row.
             Item.m_PosY -= count;
             for (int i = 0; i < Item.m_SizeY; i++)
             {
-                m_CheckBoard[Item.m_PosX, Item.m_PosY + i] = 1;
+                for (int j = 0; j < Item.m_SizeX; j++)
+                {
+                    m_CheckBoard[Item.m_PosX + j, Item.m_PosY + i] = 1;
+                }
             }
         }
         else

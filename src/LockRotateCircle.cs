@@ -94,17 +94,18 @@ public class LockRotateCircle : LockBase
                 circleDotRotate2[4] = circleDotRotate3[8];
                 circleDotRotate2[0] = circleDotRotate3[9];
             }
-        }
-        // This check runs even when complete, so a later click can call LockOpen again.
-        for (int i = 0; i < FirstKey.Count; i++)
-        {
-
-            if (FirstKey[i] != TrueKey[i])
+            // Once open, the rings stop turning and LockOpen is not called again.
+            for (int i = 0; i < FirstKey.Count; i++)
             {
-                return;
+
+                if (FirstKey[i] != TrueKey[i])
+                {
+                    return;
+                }
             }
+            isComplete = true;
+            LockOpen();
         }
-        LockOpen();
     }
 
     /// <summary>

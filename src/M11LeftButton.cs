@@ -34,16 +34,17 @@ public class M11LeftButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
     public void OnPointerUp(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         onRelease.Invoke();
     }
 
     /// <summary>
-    /// Dragging off the button counts as release, so onRelease can fire twice if the pointer exits
-    /// and is then lifted.
+    /// Dragging off the button counts as release; a press is released once.
     /// </summary>
     public void OnPointerExit(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         onRelease.Invoke();
     }

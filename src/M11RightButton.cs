@@ -37,12 +37,14 @@ public class M11RightButton : MonoBehaviour, IPointerDownHandler, IPointerUpHand
   
     public void OnPointerUp(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         onRelease.Invoke();
     }
   
     public void OnPointerExit(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         onRelease.Invoke();
     }

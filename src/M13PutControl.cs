@@ -28,11 +28,11 @@ public class M13PutControl : LockBase
     {
         Window_Bag Window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
         // Only the first matching selected item is placed, and it is removed from the bag, so each
-        // item can fill one slot at a time.
+        // item can fill one slot at a time. An occupied slot takes nothing until KeyToZero empties
+        // it.
+        if (m_Key[index] != 0) return;
         if (index == 0)
         {
-            // Dropping into an occupied slot overwrites its value without clearing the earlier
-            // visual or returning the previous item.
             if (Window_Bag.IsSelect("CatM13Item2"))
             {
                 PutObject[0].SetActive(true);

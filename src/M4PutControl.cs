@@ -25,7 +25,8 @@ public class M4PutControl : LockBase {
         Window_Bag OA = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
 
         // A click with no matching item selected changes nothing, yet the code check below still
-        // runs.
+        // runs. An occupied slot takes nothing until KeyToZero empties it.
+        if (m_Key[index] != 0) return;
         if (index == 0) {
             if (OA.IsSelect("CatM4BagItem_2")) {
                 PutObject[0].SetActive(true);

@@ -53,8 +53,9 @@ public class M8Panel2 : MonoBehaviour
     void Update()
     {
         // Each of the six slots follows the same rule: while its item is unpicked, coming within
-        // 100 UI units of the eagle ends the scene. Slots are checked every frame, so several may
-        // fire in one frame if items overlap.
+        // 100 UI units of the eagle ends the scene. Slots are checked every frame until one fires,
+        // so several may fire in one frame if items overlap.
+        if (isDrop) return;
         if (!IsPick[0])
         {
             if (Vector2.Distance(ItemRect[0].anchoredPosition, Eagle.anchoredPosition) < 100)

@@ -101,8 +101,10 @@ public class Mission8 : MissionBase
                 }
             }
         }
-        else if (ClickNumber > 1 && SuccNumber >= 6)
+        else if (ClickNumber == 2 && SuccNumber >= 6)
         {
+            // Step 3 is the ending, so its tweens start once.
+            ClickNumber++;
             SmallLightning.GetComponent<Image>().DOFade(0, 0.01f);
             BigLightning.GetComponent<Image>().DOFade(0, 0.01f);
 

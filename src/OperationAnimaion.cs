@@ -49,8 +49,6 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
     {
         base.Init();
     }
-    int index = 0;
-
     public virtual void GenerateSequence()
     {
         // Auto-kill is off so the sequence survives after finishing and can be rewound, which
@@ -59,6 +57,8 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
 
         for (int i = 0; i < m_AnimInfos.Length; i++)
         {
+            // Each callback belongs to its own entry, whichever tween finishes first.
+            AnimationInfo info = m_AnimInfos[i];
             switch (m_AnimInfos[i].m_AnimType)
             {
                 case AnimType.Move:
@@ -66,36 +66,30 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
                     // sequence ends when the latest one finishes.
                     m_Tweener.Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOAnchorPos(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time).OnComplete(() =>
                     {
-                        // The callback is looked up by a shared counter in the order tweens
-                        // finish, not by the array slot i. These match only when tweens finish in
-                        // array order.
-                        if (m_AnimInfos[index].m_CallBack != null)
+                        if (info.m_CallBack != null)
                         {
-                            m_AnimInfos[index].m_CallBack.Invoke();
+                            info.m_CallBack.Invoke();
                         }
-                        index++;
                         Debug.Log("Tweener Move OnComplete");
                     }));
                     break;
                 case AnimType.PunchRotate:
                     m_Tweener.Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOPunchRotation(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time, m_AnimInfos[i].m_Vibrato).OnComplete(() =>
                     {
-                        if (m_AnimInfos[index].m_CallBack != null)
+                        if (info.m_CallBack != null)
                         {
-                            m_AnimInfos[index].m_CallBack.Invoke();
+                            info.m_CallBack.Invoke();
                         }
-                        index++;
                         Debug.Log("Tweener PunchRotate OnComplete");
                     }));
                     break;
                 case AnimType.Rotate:
                     m_Tweener.Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DORotate(m_AnimInfos[i].m_Value, m_AnimInfos[i].m_Time).OnComplete(() =>
                     {
-                        if (m_AnimInfos[index].m_CallBack != null)
+                        if (info.m_CallBack != null)
                         {
-                            m_AnimInfos[index].m_CallBack.Invoke();
+                            info.m_CallBack.Invoke();
                         }
-                        index++;
                         Debug.Log("Tweener Rotate OnComplete");
                     }));
                     break;
@@ -103,11 +97,10 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
                     // Jumps to m_Value with a jump power of 50 and one jump.
                     m_Tweener.Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Trans.DOLocalJump(m_AnimInfos[i].m_Value, 50, 1, m_AnimInfos[i].m_Time).OnComplete(() =>
                     {
-                        if (m_AnimInfos[index].m_CallBack != null)
+                        if (info.m_CallBack != null)
                         {
-                            m_AnimInfos[index].m_CallBack.Invoke();
+                            info.m_CallBack.Invoke();
                         }
-                        index++;
                         Debug.Log("Tweener Jump OnComplete");
                     }));
 
@@ -116,11 +109,10 @@ public class OperationAnimaion : OperationBase, IPointerClickHandler
                     // Only m_Value.z is used, as the target alpha.
                     m_Tweener.Insert(m_AnimInfos[i].m_Delay, m_AnimInfos[i].m_Image.DOFade(m_AnimInfos[i].m_Value.z, m_AnimInfos[i].m_Time).OnComplete(() =>
                     {
-                        if (m_AnimInfos[index].m_CallBack != null)
+                        if (info.m_CallBack != null)
                         {
-                            m_AnimInfos[index].m_CallBack.Invoke();
+                            info.m_CallBack.Invoke();
                         }
-                        index++;
                         Debug.Log("Tweener Fade OnComplete");
                     }));
                     break;

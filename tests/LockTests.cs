@@ -232,6 +232,29 @@ public class LockTests
     }
 
     [Fact]
+    public void LockKlotskiPieceTallerThanOneCellBlocksAndIsBlockedInEveryRow()
+    {
+        LockKlotskiBase l = Open<LockKlotskiBase>(p =>
+        {
+            p.m_SizeX = 3;
+            p.m_SizeY = 2;
+            p.m_GridSize = 100;
+            LockKlotskiDragItem[] items = With<LockKlotskiDragItem>(p.m_Triggers);
+            items[0].m_SizeX = 1; items[0].m_SizeY = 2;
+            items[1].m_PosX = 2; items[1].m_PosY = 1; items[1].m_SizeX = 1; items[1].m_SizeY = 1;
+            p.m_TargetItem = items[0];
+            p.m_TargetX = 1;
+        }, 2);
+        LockKlotskiDragItem tall = l.m_TargetItem, small = l.m_Triggers[1].GetComponent<LockKlotskiDragItem>();
+
+        Drag(tall, 300, 0);
+        Assert.Equal(1, tall.m_PosX);
+        Assert.True(l.m_LockOpend);
+        Drag(small, -300, 0);
+        Assert.Equal(2, small.m_PosX);
+    }
+
+    [Fact]
     public void LockLaserIntersectOpensWhenNoTwoLinesCross()
     {
         Vector2[] solved = { new Vector2(-200, 200), new Vector2(200, 200), new Vector2(200, -200), new Vector2(-200, -200),
@@ -387,6 +410,9 @@ public class LockTests
         Assert.True(l.m_LockOpend);
         Assert.True(l.Put4Object[4].activeSelf);
         Assert.False(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM4BagItem_8"));
+        SelectInBag("CatM4BagItem_2");
+        l.Btn_TriggerClick(4);
+        Assert.True(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM4BagItem_2"));
         l.IsPutOK();
         Assert.True(l.Panel2.activeSelf);
         Assert.True(GameDataManager.GetOperation("PlayM4EndAnim"));
@@ -468,6 +494,9 @@ public class LockTests
         }
         Assert.True(l.m_LockOpend);
         Assert.True(l.PutObject[5].activeSelf);
+        SelectInBag("CatM13Item3");
+        l.Btn_TriggerClick(0);
+        Assert.True(Play.Window<Window_Bag>(WindowName.Window_Bag).ConatinsItem("CatM13Item3"));
     }
 
     [Fact]

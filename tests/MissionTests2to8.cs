@@ -362,8 +362,9 @@ public class MissionTests2to8
         m.Btn_Clouds();
         Play.Seconds(1.1f);
         Assert.True(GameDataManager.GetOperation("M8Click"));
-        Play.Seconds(40);
+        for (int i = 0; i < 1200 && !m.Panel2.activeSelf; i++) EngineHost.Step();
         Assert.True(m.Panel2.activeSelf);
+        Assert.Equal(-750f, m.Eagle.anchoredPosition.y, 1);
 
         M8Panel2 panel2 = m.Panel2.GetComponent<M8Panel2>();
         Play.Seconds(3.2f);
@@ -374,6 +375,7 @@ public class MissionTests2to8
         Play.Seconds(1.7f);
         Assert.True(GameDataManager.GetOperation("M8EagleLoosen"));
         Assert.True(panel2.Panel3.activeSelf);
+        Assert.Equal(-750f, panel2.CatDrop.GetComponent<Cat2>().m_RectTransform.anchoredPosition.y, 1);
 
         M8Panel3 panel3 = panel2.Panel3.GetComponent<M8Panel3>();
         Missions.Select("CatM8Item2");

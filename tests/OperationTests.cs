@@ -26,7 +26,9 @@ public class OperationTests
             click.m_HideImages = Play.Children<Image>(click, 1);
             OperationAnimaion anim = Play.Part<OperationAnimaion>(mission);
             anim.m_OperationName = "Moved";
-            anim.m_AnimInfos = new[] { new AnimationInfo { m_AnimType = AnimType.Move, m_Trans = Play.Child<RectTransform>(anim), m_Value = new Vector3(100, 0, 0) } };
+            anim.m_AnimInfos = new[] { new AnimationInfo { m_AnimType = AnimType.Move, m_Trans = Play.Child<RectTransform>(anim), m_Value = new Vector3(100, 0, 0) },
+                new AnimationInfo { m_AnimType = AnimType.Move, m_Trans = Play.Child<RectTransform>(anim), m_Time = 0.5f, m_CallBack = new EventTrigger() } };
+            anim.m_AnimInfos[1].m_CallBack.m_PersistentCalls.Add(new PersistentCall { m_Target = anim.m_AnimInfos[1].m_Trans.gameObject, m_MethodName = "SetActive", m_Argument = "false" });
             anim.m_GetItemNames = new[] { "CatM6Item3" };
             anim.m_EventTriggerCompleteTween.m_PersistentCalls.Add(new PersistentCall { m_Target = anim.m_AnimInfos[0].m_Trans.gameObject, m_MethodName = "SetActive", m_Argument = "false" });
         });
@@ -56,7 +58,9 @@ public class OperationTests
         anim.OnPointerClick(null);
         anim.OnPointerClick(null);
         Assert.True(GameDataManager.GetOperation("Moved"));
-        Play.Seconds(1.1f);
+        Play.Seconds(0.6f);
+        Assert.False(anim.m_AnimInfos[1].m_Trans.gameObject.activeSelf);
+        Play.Seconds(0.5f);
         Assert.Equal(100f, anim.m_AnimInfos[0].m_Trans.anchoredPosition.x, 1);
         Assert.False(anim.m_AnimInfos[0].m_Trans.gameObject.activeSelf);
         Assert.Equal(1, EngineHost.AllObjects().Count(go => go.GetComponent<BagItem>()?.m_Info?.m_ItemName == "CatM6Item3"));

@@ -250,6 +250,7 @@ namespace DG.Tweening
         }
 
         public static int DOComplete(this Component target, bool withCallbacks = false) { return DOTween.ForTarget(target, t => t.Complete()); }
+        public static int DOKill(this Component target) { return DOTween.ForTarget(target, t => t.m_Killed = true); }
         public static int DOPause(this Component target) { return DOTween.ForTarget(target, t => t.m_Playing = false); }
         public static int DOPlayForward(this Component target) { return DOTween.ForTarget(target, t => t.m_Playing = true); }
     }

@@ -76,9 +76,8 @@ public class SoundManager : MonoBehaviour
             m_ACDic.Add(SoundName, l_AudioClip);
         }
 
-        // Effects also play through the music source, so PauseBGM or StopBGM also cuts running
-        // effects.
-        m_ASBGM.PlayOneShot(l_AudioClip);
+        // Effects play through their own source, so PauseBGM or StopBGM leaves them running.
+        m_ASEffect.PlayOneShot(l_AudioClip);
 
     }
 
@@ -95,7 +94,7 @@ public class SoundManager : MonoBehaviour
             m_ACDic.Add(l_soundName, l_AudioClip);
         }
 
-        m_ASBGM.PlayOneShot(l_AudioClip);
+        m_ASEffect.PlayOneShot(l_AudioClip);
     }
 
     public void PlayBGM()

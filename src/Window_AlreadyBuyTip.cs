@@ -466,6 +466,8 @@ public class Window_AlreadyBuyTip : WindowBase
                 }
                 else
                 {
+                    // Nothing was bought, so the view stays on the last hint.
+                    nowIndex--;
                     //打开商店界面！
                     WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).TipsGoShop();
                 }

@@ -302,9 +302,9 @@ public class Window_Bag : WindowBase
         {
             // An item's bag pop goes with the level, so the next level builds it anew.
             MissionManager.Instance.DestroyBagPop(m_ItemList[i].m_Info.m_ItemName);
-            // Items are cleared but not pushed to m_ItemPool, so these slot objects are not
-            // reused.
+            // Cleared slots go back to m_ItemPool, so the next level reuses them.
             m_ItemList[i].Clear();
+            m_ItemPool.Push(m_ItemList[i]);
         }
 
         m_ItemList.Clear();

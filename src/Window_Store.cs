@@ -44,8 +44,8 @@ public class Window_Store : WindowBase//商店界面
     }
     private void UpdateOneTime()
     {
-        // Runs every frame, but only while the cap is reached and Open has started a countdown.
-        // m_WaitTime is never reset here, so the check keeps running after the reset.
+        // Runs every frame, but only while the cap is reached and Open has started a countdown;
+        // the reset ends the countdown, so a later cap waits for Open to start a new one.
         if (GameDataManager.AdCount >= 20 && m_WaitTime > 0)
         {
             // Unix-style seconds from local DateTime.Now. It is compared only with values written
@@ -60,6 +60,7 @@ public class Window_Store : WindowBase//商店界面
                // Writing "0" marks no active cooldown, so the next cap starts a new timer in Open.
                PlayerPrefs.SetString("AdCellTime", "0");
                GameDataManager.AdCount = 0;
+               m_WaitTime = 0;
             }
             else {
                 TimeSpan timespan = new TimeSpan(0, 0, 0, Time);

@@ -116,12 +116,13 @@ public class CoreTests
         SoundManager.Instance.PlayBGM(SoundName.bgm_Attack);
         SoundManager.Instance.PlayEffect(SoundName.effect_pickup);
         Assert.Equal("bgm_Attack", music.clip.name);
-        Assert.Equal("effect_pickup", music.m_OneShots.Last().name);
+        AudioSource effects = SoundManager.Instance.m_ASEffect;
+        Assert.Equal("effect_pickup", effects.m_OneShots.Last().name);
 
         GameDataManager.IsOpenSound = false;
-        int played = music.m_OneShots.Count;
+        int played = effects.m_OneShots.Count;
         SoundManager.Instance.PlayEffect("effect_button");
-        Assert.Equal(played, music.m_OneShots.Count);
+        Assert.Equal(played, effects.m_OneShots.Count);
 
         SoundManager.Instance.StopSound();
         Assert.Equal(0, SoundManager.Instance.m_ASEffect.volume);

@@ -436,6 +436,6 @@ public class MissionTests2to8
         ComponentSound sound = new GameObject("Sound").AddComponent<ComponentSound>();
         sound.m_SoundName = "effect_clickBell";
         sound.OnPointerClick(null);
-        Assert.Equal("effect_clickBell", SoundManager.Instance.m_ASBGM.m_OneShots[SoundManager.Instance.m_ASBGM.m_OneShots.Count - 1].name);
+        Assert.Equal("effect_clickBell", SoundManager.Instance.m_ASEffect.m_OneShots[SoundManager.Instance.m_ASEffect.m_OneShots.Count - 1].name);
     }
 }

@@ -64,6 +64,17 @@ public class ShopTests
         Assert.False(tips.gameObject.activeSelf);
         Assert.True(Play.Window<Window_Store>(WindowName.Window_Store).gameObject.activeSelf);
         Assert.Equal(10, GameDataManager.Gold);
+
+        tips = OpenHints(40);
+        tips.Btn_FirstPanelBuyTip();
+        tips.OnBtnNextTouch();
+        Play.Window<Window_CW>(WindowName.Window_CW).Btn_CWCancel();
+        tips.OnBtnNextTouch();
+        Play.Window<Window_CW>(WindowName.Window_CW).Btn_CWCancel();
+        GameDataManager.Gold = 50;
+        tips.OnBtnNextTouch();
+        Assert.Equal(0, GameDataManager.Gold);
+        Assert.Equal(Play.Text("303"), tips.m_TipsContent.text);
     }
 
     [Fact]

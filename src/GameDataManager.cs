@@ -188,7 +188,7 @@ public static class GameDataManager
             {
                 TipCount -= value;
             }
-            Window_Bag window_Bag = (Window_Bag)WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+            Window_Bag window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
             if (window_Bag != null)
             {
                 window_Bag.RefreshGoldCount();
@@ -210,7 +210,7 @@ public static class GameDataManager
             {
                 TipCount -= value;
             }
-            Window_Bag window_Bag = (Window_Bag)WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+            Window_Bag window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
             if (window_Bag != null)
             {
                 window_Bag.RefreshGoldCount();
@@ -229,7 +229,7 @@ public static class GameDataManager
         // No upper limit is checked, so a very large reward could overflow the stored int.
         TipCount += value;
         WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowReward(value);
-        Window_Bag window_Bag = (Window_Bag)WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        Window_Bag window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
         if (window_Bag != null)
         {
             window_Bag.RefreshGoldCount();

@@ -129,12 +129,12 @@ public class GameManager : MonoBehaviour
         // Mission1 hides the tip button; every other mission shows it.
         if (MissionIndex == MissionName.Mission1)
         {
-            Window_Bag window_Bag = (Window_Bag)WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+            Window_Bag window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
             window_Bag.Btn_CloseBtnTip();
         }
         else
         {
-            Window_Bag window_Bag = (Window_Bag)WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+            Window_Bag window_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
             window_Bag.Btn_OpenBtnTip();
         }
     }
@@ -159,7 +159,7 @@ public class GameManager : MonoBehaviour
     {
         MissionManager.Instance.CloseMissionNow();
         WindowManager.Instance.CloseWindow(WindowName.Window_Bag);
-        Window_Start window_Start = (Window_Start)WindowManager.Instance.OpenWindow<Window_Start>(WindowName.Window_Start);
+        Window_Start window_Start = WindowManager.Instance.OpenWindow<Window_Start>(WindowName.Window_Start);
         window_Start.CloseSelectMission();
     }
 
@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour
     {
         MissionManager.Instance.CloseMissionNow();
         WindowManager.Instance.CloseWindow(WindowName.Window_Bag);
-        Window_Start window_Start = (Window_Start)WindowManager.Instance.OpenWindow<Window_Start>(WindowName.Window_Start);
+        Window_Start window_Start = WindowManager.Instance.OpenWindow<Window_Start>(WindowName.Window_Start);
         window_Start.Btn_ResultToAch(FailIndex);
     }
 
@@ -186,20 +186,20 @@ public class GameManager : MonoBehaviour
     {
         if (!value) // 恢复时
         {
-            Window_Start window_Start = (Window_Start)WindowManager.Instance.GetWindow<Window_Start>(WindowName.Window_Start);
+            Window_Start window_Start = WindowManager.Instance.GetWindow<Window_Start>(WindowName.Window_Start);
             if (window_Start != null && window_Start.gameObject.activeInHierarchy)
             {
                 return;
 
             }
             Debug.Log("不是初始界面");
-            Window_Result window_Result = (Window_Result)WindowManager.Instance.GetWindow<Window_Result>(WindowName.Window_Result);
+            Window_Result window_Result = WindowManager.Instance.GetWindow<Window_Result>(WindowName.Window_Result);
             if (window_Result != null && window_Result.gameObject.activeInHierarchy)
             {
                 return;
             }
             Debug.Log("不是结算界面");
-            Window_Pause window_Pause = (Window_Pause)WindowManager.Instance.GetWindow<Window_Pause>(WindowName.Window_Pause);
+            Window_Pause window_Pause = WindowManager.Instance.GetWindow<Window_Pause>(WindowName.Window_Pause);
             if (window_Pause != null && window_Pause.gameObject.activeInHierarchy)
             {
                 return;

@@ -42,8 +42,8 @@ public class CompomentSkipNoLockBase : MonoBehaviour
             else
             {
                 // Too little gold opens the shop window.
-                Window_CW r = WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW);
-                r.GoShop();
+                Window_CW window = WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW);
+                window.GoShop();
             }
         }
         else

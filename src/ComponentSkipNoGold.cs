@@ -51,8 +51,8 @@ public class ComponentSkipNoGold : MonoBehaviour
             else
             {
                 // Too little gold sends the player to the shop.
-                Window_CW r = WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW);
-                r.GoShop();
+                Window_CW window = WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW);
+                window.GoShop();
             }
         }
         else

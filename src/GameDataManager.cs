@@ -118,8 +118,8 @@ public static class GameDataManager
     /// </summary>
     static GameDataManager()
     {
-        TextAsset tips = AssetBundleManager.Instance.LoadAsset<TextAsset>(AssetBundleNames.gamedatas, "BagItems");
-        GameDatas Items = JsonUtility.FromJson<GameDatas>(tips.text);
+        TextAsset bagItems = AssetBundleManager.Instance.LoadAsset<TextAsset>(AssetBundleNames.gamedatas, "BagItems");
+        GameDatas Items = JsonUtility.FromJson<GameDatas>(bagItems.text);
         for (int i = 0; i < Items.Infos.Length; i++)
         {
             m_BagItemDic.Add(Items.Infos[i].Texts[0], Items.Infos[i].Texts);
@@ -244,8 +244,8 @@ public static class GameDataManager
     public static int[] getMissionTipUnlock()
     {
         List<int> result = new List<int>();
-        int mRNId = (int)MissionManager.Instance.m_MissionNow.m_MissionName;
-        string str = mRNId + "-";
+        int missionIndex = (int)MissionManager.Instance.m_MissionNow.m_MissionName;
+        string str = missionIndex + "-";
         for (var i = 1; i < MissionManager.Instance.m_MissionNow.m_StepMax + 1; i++)
         {
             if (IsUnlockTip(str + i))
@@ -280,8 +280,6 @@ public static class GameDataManager
     /// <returns>提示id，若0则表示之后没有未完成的提示</returns>
     public static int getMissionNextTipIndex(int index)
     {
-        int mRNId = (int)MissionManager.Instance.m_MissionNow.m_MissionName;
-        string str = mRNId + "-";
         // Steps count from 1 to m_StepMax, so m_StepComplete must have at least m_StepMax + 1
         // entries.
         for (var i = index + 1; i < MissionManager.Instance.m_MissionNow.m_StepMax + 1; i++)
@@ -299,8 +297,8 @@ public static class GameDataManager
     /// <returns>提示id，若0则表示之后没有已解锁的提示</returns>
     public static int getMissionNextLockTipIndex(int index)
     {
-        int mRNId = (int)MissionManager.Instance.m_MissionNow.m_MissionName;
-        string str = mRNId + "-";
+        int missionIndex = (int)MissionManager.Instance.m_MissionNow.m_MissionName;
+        string str = missionIndex + "-";
         for (var i = index + 1; i < MissionManager.Instance.m_MissionNow.m_StepMax + 1; i++)
         {
             if (IsUnlockTip(str + i)) return i;
@@ -324,18 +322,18 @@ public static class GameDataManager
     }
 
     //获取操作状态
-    public static bool GetOperation(string m_key)
+    public static bool GetOperation(string Key)
     {
         bool value = false;
         // An unknown key leaves value as false.
-        m_OperationDic.TryGetValue(m_key, out value);
+        m_OperationDic.TryGetValue(Key, out value);
         return value;
     }
 
     //设置操作状态
-    public static void SetOperation(string m_key)
+    public static void SetOperation(string Key)
     {
-        m_OperationDic[m_key] = true;
+        m_OperationDic[Key] = true;
     }
 
     //清除操作状态

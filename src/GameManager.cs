@@ -29,10 +29,10 @@ public class GameManager : MonoBehaviour
 
         AssetBundleManager.Instance.Init();
 
-        AssetBundleNames[] Anbs = (AssetBundleNames[])Enum.GetValues(typeof(AssetBundleNames));
-        for (int i = 0; i < Anbs.Length; i++)
+        AssetBundleNames[] bundleNames = (AssetBundleNames[])Enum.GetValues(typeof(AssetBundleNames));
+        for (int i = 0; i < bundleNames.Length; i++)
         {
-            AssetBundleManager.Instance.LoadAssetBundleAsync(Anbs[i]);
+            AssetBundleManager.Instance.LoadAssetBundleAsync(bundleNames[i]);
         }
 
         StartCoroutine(WaitForLoadAllAssetBundles());

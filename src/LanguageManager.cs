@@ -47,12 +47,12 @@ public class LanguageManager
 
         TextAsset Texts = AssetBundleManager.Instance.LoadAsset<TextAsset>(AssetBundleNames.gamedatas, "LanguageText");
                 
-        GameDatas ss = JsonUtility.FromJson<GameDatas>(Texts.text);
-        for (int i = 0; i < ss.Infos.Length; i++)
+        GameDatas gameDatas = JsonUtility.FromJson<GameDatas>(Texts.text);
+        for (int i = 0; i < gameDatas.Infos.Length; i++)
         {
             // Column 0 holds the id and the other columns hold languages by index, so each row
             // needs at least m_LanguageNow + 1 entries; a duplicate id throws.
-            m_TextDic.Add(ss.Infos[i].Texts[0], ss.Infos[i].Texts[m_LanguageNow]);
+            m_TextDic.Add(gameDatas.Infos[i].Texts[0], gameDatas.Infos[i].Texts[m_LanguageNow]);
         }
     }
 

@@ -45,19 +45,19 @@ public class LockClickInput : LockBase
             // flashes red and clears it.
             if (stringList.Count <= MaxKey)
             {
-                string jianshuString = string.Empty;
+                string input = string.Empty;
 
                 foreach (var item in stringList)
                 {
-                    jianshuString += item;
+                    input += item;
                 }
 
                 if (m_Text != null)
                 {
-                    m_Text.text = jianshuString;
+                    m_Text.text = input;
                 }
 
-                if (jianshuString == m_Key[0])
+                if (input == m_Key[0])
                 {
                     UpdataShow();
                     LockOpen();
@@ -79,17 +79,17 @@ public class LockClickInput : LockBase
 
     private void UpdataShow()
     {
-        string jianshuString = string.Empty;
+        string input = string.Empty;
 
         foreach (var item in stringList)
         {
-            jianshuString += item;
+            input += item;
         }
 
 
         if (m_Text != null)
         {
-            m_Text.text = jianshuString;
+            m_Text.text = input;
         }
     }
 }

@@ -113,43 +113,43 @@ public class LockRotateCircle : LockBase
     /// next dot's spot and the last moves to the first's old spot. The array is then shifted up by
     /// one so the order matches the new positions.
     /// </summary>
-    void CenterRotate(RectTransform[] m_DotPos)
+    void CenterRotate(RectTransform[] DotPos)
     {
-        for (int i = 0; i < m_DotPos.Length; i++)
+        for (int i = 0; i < DotPos.Length; i++)
         {
-            m_DotPos[i].DOComplete();
+            DotPos[i].DOComplete();
         }
-        for (int i = 0; i < m_DotPos.Length; i++)
+        for (int i = 0; i < DotPos.Length; i++)
         {
             if (i == 0)//從首個點開始CenterRotate
             {
-                MidPos = m_DotPos[i].anchoredPosition;
-                m_DotPos[i].DOLocalMove(m_DotPos[i + 1].anchoredPosition, 0.4f).SetEase(Ease.OutBounce);
+                MidPos = DotPos[i].anchoredPosition;
+                DotPos[i].DOLocalMove(DotPos[i + 1].anchoredPosition, 0.4f).SetEase(Ease.OutBounce);
             }
-            else if (i == m_DotPos.Length - 1)//到最後一個點
+            else if (i == DotPos.Length - 1)//到最後一個點
             {
-                m_DotPos[i].DOLocalMove(MidPos, 0.4f).SetEase(Ease.OutBounce);
+                DotPos[i].DOLocalMove(MidPos, 0.4f).SetEase(Ease.OutBounce);
             }
             else
             {
-                m_DotPos[i].DOLocalMove(m_DotPos[i + 1].anchoredPosition, 0.4f).SetEase(Ease.OutBounce);
+                DotPos[i].DOLocalMove(DotPos[i + 1].anchoredPosition, 0.4f).SetEase(Ease.OutBounce);
             }
         }
-        for (int i = m_DotPos.Length - 1; i >= 0; i--)
+        for (int i = DotPos.Length - 1; i >= 0; i--)
         {
             if (i == 0)//從首個點開始CenterRotate
             {
                 // MidRect is still null at this point during the first rotation, so slot 0 is null
                 // until the next rotation of this ring.
-                m_DotPos[i] = MidRect;
+                DotPos[i] = MidRect;
             }
-            else if (i == m_DotPos.Length - 1)//到最後一個點
+            else if (i == DotPos.Length - 1)//到最後一個點
             {
-                MidRect = m_DotPos[i]; m_DotPos[i] = m_DotPos[i - 1];
+                MidRect = DotPos[i]; DotPos[i] = DotPos[i - 1];
             }
             else
             {
-                m_DotPos[i] = m_DotPos[i - 1];
+                DotPos[i] = DotPos[i - 1];
             }
         }
     }

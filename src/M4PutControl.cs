@@ -22,144 +22,144 @@ public class M4PutControl : LockBase {
 
     public override void Btn_TriggerClick(int index)
     {
-        Window_Bag OA = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
 
         // A click with no matching item selected changes nothing, yet the code check below still
         // runs. An occupied slot takes nothing until KeyToZero empties it.
         if (m_Key[index] != 0) return;
         if (index == 0) {
-            if (OA.IsSelect("CatM4BagItem_2")) {
+            if (bag.IsSelect("CatM4BagItem_2")) {
                 PutObject[0].SetActive(true);
                 m_Key[0] = 2;
-                OA.DeleteItem("CatM4BagItem_2");
+                bag.DeleteItem("CatM4BagItem_2");
             }
-            else if (OA.IsSelect("CatM4BagItem_3")) {
+            else if (bag.IsSelect("CatM4BagItem_3")) {
                 PutObject[1].SetActive(true);
                 m_Key[0] = 3;
-                OA.DeleteItem("CatM4BagItem_3");
+                bag.DeleteItem("CatM4BagItem_3");
             }
-            else if (OA.IsSelect("CatM4BagItem_4")) {
+            else if (bag.IsSelect("CatM4BagItem_4")) {
                 PutObject[2].SetActive(true);
                 m_Key[0] = 4;
-                OA.DeleteItem("CatM4BagItem_4");
+                bag.DeleteItem("CatM4BagItem_4");
             }
-            else if (OA.IsSelect("CatM4BagItem_7")) {
+            else if (bag.IsSelect("CatM4BagItem_7")) {
                 PutObject[3].SetActive(true);
                 m_Key[0] = 7;
-                OA.DeleteItem("CatM4BagItem_7");
+                bag.DeleteItem("CatM4BagItem_7");
             }
-            else if (OA.IsSelect("CatM4BagItem_8")) {
+            else if (bag.IsSelect("CatM4BagItem_8")) {
                 PutObject[4].SetActive(true);
                 m_Key[0] = 8;
-                OA.DeleteItem("CatM4BagItem_8");
+                bag.DeleteItem("CatM4BagItem_8");
             }
         }
         else if (index == 1) {
-            if (OA.IsSelect("CatM4BagItem_2")) {
+            if (bag.IsSelect("CatM4BagItem_2")) {
                 Put1Object[0].SetActive(true);
                 m_Key[1] = 2;
-                OA.DeleteItem("CatM4BagItem_2");
+                bag.DeleteItem("CatM4BagItem_2");
             }
-            else if (OA.IsSelect("CatM4BagItem_3")) {
+            else if (bag.IsSelect("CatM4BagItem_3")) {
                 Put1Object[1].SetActive(true);
                 m_Key[1] = 3;
-                OA.DeleteItem("CatM4BagItem_3");
+                bag.DeleteItem("CatM4BagItem_3");
             }
-            else if (OA.IsSelect("CatM4BagItem_4")) {
+            else if (bag.IsSelect("CatM4BagItem_4")) {
                 Put1Object[2].SetActive(true);
                 m_Key[1] = 4;
-                OA.DeleteItem("CatM4BagItem_4");
+                bag.DeleteItem("CatM4BagItem_4");
             }
-            else if (OA.IsSelect("CatM4BagItem_7")) {
+            else if (bag.IsSelect("CatM4BagItem_7")) {
                 Put1Object[3].SetActive(true);
                 m_Key[1] = 7;
-                OA.DeleteItem("CatM4BagItem_7");
+                bag.DeleteItem("CatM4BagItem_7");
             }
-            else if (OA.IsSelect("CatM4BagItem_8")) {
+            else if (bag.IsSelect("CatM4BagItem_8")) {
                 Put1Object[4].SetActive(true);
                 m_Key[1] = 8;
-                OA.DeleteItem("CatM4BagItem_8");
+                bag.DeleteItem("CatM4BagItem_8");
             }
         }
         else if (index == 2) {
-            if (OA.IsSelect("CatM4BagItem_2")) {
+            if (bag.IsSelect("CatM4BagItem_2")) {
                 Put2Object[0].SetActive(true);
                 m_Key[2] = 2;
-                OA.DeleteItem("CatM4BagItem_2");
+                bag.DeleteItem("CatM4BagItem_2");
             }
-            else if (OA.IsSelect("CatM4BagItem_3")) {
+            else if (bag.IsSelect("CatM4BagItem_3")) {
                 Put2Object[1].SetActive(true);
                 m_Key[2] = 3;
-                OA.DeleteItem("CatM4BagItem_3");
+                bag.DeleteItem("CatM4BagItem_3");
             }
-            else if (OA.IsSelect("CatM4BagItem_4")) {
+            else if (bag.IsSelect("CatM4BagItem_4")) {
                 Put2Object[2].SetActive(true);
                 m_Key[2] = 4;
-                OA.DeleteItem("CatM4BagItem_4");
+                bag.DeleteItem("CatM4BagItem_4");
             }
-            else if (OA.IsSelect("CatM4BagItem_7")) {
+            else if (bag.IsSelect("CatM4BagItem_7")) {
                 Put2Object[3].SetActive(true);
                 m_Key[2] = 7;
-                OA.DeleteItem("CatM4BagItem_7");
+                bag.DeleteItem("CatM4BagItem_7");
             }
-            else if (OA.IsSelect("CatM4BagItem_8")) {
+            else if (bag.IsSelect("CatM4BagItem_8")) {
                 Put2Object[4].SetActive(true);
                 m_Key[2] = 8;
-                OA.DeleteItem("CatM4BagItem_8");
+                bag.DeleteItem("CatM4BagItem_8");
             }
         }
         else if (index == 3) {
-            if (OA.IsSelect("CatM4BagItem_2")) {
+            if (bag.IsSelect("CatM4BagItem_2")) {
                 Put3Object[0].SetActive(true);
                 m_Key[3] = 2;
-                OA.DeleteItem("CatM4BagItem_2");
+                bag.DeleteItem("CatM4BagItem_2");
             }
-            else if (OA.IsSelect("CatM4BagItem_3")) {
+            else if (bag.IsSelect("CatM4BagItem_3")) {
                 Put3Object[1].SetActive(true);
                 m_Key[3] = 3;
-                OA.DeleteItem("CatM4BagItem_3");
+                bag.DeleteItem("CatM4BagItem_3");
             }
-            else if (OA.IsSelect("CatM4BagItem_4")) {
+            else if (bag.IsSelect("CatM4BagItem_4")) {
                 Put3Object[2].SetActive(true);
                 m_Key[3] = 4;
-                OA.DeleteItem("CatM4BagItem_4");
+                bag.DeleteItem("CatM4BagItem_4");
             }
-            else if (OA.IsSelect("CatM4BagItem_7")) {
+            else if (bag.IsSelect("CatM4BagItem_7")) {
                 Put3Object[3].SetActive(true);
                 m_Key[3] = 7;
-                OA.DeleteItem("CatM4BagItem_7");
+                bag.DeleteItem("CatM4BagItem_7");
             }
-            else if (OA.IsSelect("CatM4BagItem_8")) {
+            else if (bag.IsSelect("CatM4BagItem_8")) {
                 Put3Object[4].SetActive(true);
                 m_Key[3] = 8;
-                OA.DeleteItem("CatM4BagItem_8");
+                bag.DeleteItem("CatM4BagItem_8");
             }
         }
         else if (index == 4) {
-            if (OA.IsSelect("CatM4BagItem_2")) {
+            if (bag.IsSelect("CatM4BagItem_2")) {
                 Put4Object[0].SetActive(true);
                 m_Key[4] = 2;
-                OA.DeleteItem("CatM4BagItem_2");
+                bag.DeleteItem("CatM4BagItem_2");
             }
-            else if (OA.IsSelect("CatM4BagItem_3")) {
+            else if (bag.IsSelect("CatM4BagItem_3")) {
                 Put4Object[1].SetActive(true);
                 m_Key[4] = 3;
-                OA.DeleteItem("CatM4BagItem_3");
+                bag.DeleteItem("CatM4BagItem_3");
             }
-            else if (OA.IsSelect("CatM4BagItem_4")) {
+            else if (bag.IsSelect("CatM4BagItem_4")) {
                 Put4Object[2].SetActive(true);
                 m_Key[4] = 4;
-                OA.DeleteItem("CatM4BagItem_4");
+                bag.DeleteItem("CatM4BagItem_4");
             }
-            else if (OA.IsSelect("CatM4BagItem_7")) {
+            else if (bag.IsSelect("CatM4BagItem_7")) {
                 Put4Object[3].SetActive(true);
                 m_Key[4] = 7;
-                OA.DeleteItem("CatM4BagItem_7");
+                bag.DeleteItem("CatM4BagItem_7");
             }
-            else if (OA.IsSelect("CatM4BagItem_8")) {
+            else if (bag.IsSelect("CatM4BagItem_8")) {
                 Put4Object[4].SetActive(true);
                 m_Key[4] = 8;
-                OA.DeleteItem("CatM4BagItem_8");
+                bag.DeleteItem("CatM4BagItem_8");
             }
         }
         // Only the first m_TrueKey.Length slots are compared, so m_TrueKey must have no more than

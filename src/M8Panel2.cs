@@ -20,10 +20,9 @@ public class M8Panel2 : MonoBehaviour
 
     bool[] IsPick = new bool[6];
     /// <summary>
-    /// Duration in seconds shared by every fly-off tween in NextPlay; it hides UnityEngine.Time
-    /// inside this class.
+    /// Duration in seconds shared by every fly-off tween in NextPlay.
     /// </summary>
-    float Time = 3f;
+    float FlyTime = 3f;
     /// <summary>
     /// Set by any item collision; NextPlay's tween callbacks check it so a failure result is not
     /// shown after the cat has already dropped.
@@ -204,7 +203,7 @@ public class M8Panel2 : MonoBehaviour
     /// <summary>
     /// Only IsPick[0..2] are read here. For each of those that is still false, its partner item (0
     /// to 3, 1 to 4, 2 to 5) flies off to (800, 400), and those flights run one after another, each
-    /// taking Time seconds. Once all three are picked or flown, the eagle leaves and the level
+    /// taking FlyTime seconds. Once all three are picked or flown, the eagle leaves and the level
     /// fails with code 10.
     /// </summary>
     public void NextPlay()
@@ -219,7 +218,7 @@ public class M8Panel2 : MonoBehaviour
                     // the scene while the eagle flies off.
                     UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                     Eagle.GetComponent<Image>().raycastTarget = false;
-                    Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                    Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                     {
                         Window_Result.Fail(10);
                         // M8EngleFly is saved only when it is not already set, so repeated
@@ -236,7 +235,7 @@ public class M8Panel2 : MonoBehaviour
                     // are equally redundant.
                     if (!IsPick[2])
                     {
-                        Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                        Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                         {
                             // If the eagle touched an item during this flight, the drop path has
                             // already taken over, so no failure is raised.
@@ -244,7 +243,7 @@ public class M8Panel2 : MonoBehaviour
                             {
                                 UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                 Eagle.GetComponent<Image>().raycastTarget = false;
-                                Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                 {
                                     Window_Result.Fail(10);
                                     if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -261,7 +260,7 @@ public class M8Panel2 : MonoBehaviour
             {
                 if (!IsPick[1])
                 {
-                    Item[4].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                    Item[4].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                     {
                         // IsPick[2] is read when this flight ends, not when NextPlay was called,
                         // so a tap made mid-flight changes the branch taken.
@@ -271,7 +270,7 @@ public class M8Panel2 : MonoBehaviour
                             {
                                 UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                 Eagle.GetComponent<Image>().raycastTarget = false;
-                                Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                 {
                                     Window_Result.Fail(10);
                                     if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -285,13 +284,13 @@ public class M8Panel2 : MonoBehaviour
                         {
                             if (!IsPick[2])
                             {
-                                Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                                Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                                 {
                                     if (!isDrop)
                                     {
                                         UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                         Eagle.GetComponent<Image>().raycastTarget = false;
-                                        Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                        Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                         {
                                             Window_Result.Fail(10);
                                             if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -311,7 +310,7 @@ public class M8Panel2 : MonoBehaviour
         {
             if (!IsPick[0])
             {
-                Item[3].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                Item[3].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                 {
                     if (IsPick[1])
                     {
@@ -321,7 +320,7 @@ public class M8Panel2 : MonoBehaviour
                             {
                                 UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                 Eagle.GetComponent<Image>().raycastTarget = false;
-                                Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                 {
                                     Window_Result.Fail(10);
                                     if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -335,13 +334,13 @@ public class M8Panel2 : MonoBehaviour
                         {
                             if (!IsPick[2])
                             {
-                                Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                                Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                                 {
                                     if (!isDrop)
                                     {
                                         UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                         Eagle.GetComponent<Image>().raycastTarget = false;
-                                        Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                        Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                         {
                                             Window_Result.Fail(10);
                                             if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -358,7 +357,7 @@ public class M8Panel2 : MonoBehaviour
                     {
                         if (!IsPick[1])
                         {
-                            Item[4].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                            Item[4].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                             {
                                 if (IsPick[2])
                                 {
@@ -366,7 +365,7 @@ public class M8Panel2 : MonoBehaviour
                                     {
                                         UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                         Eagle.GetComponent<Image>().raycastTarget = false;
-                                        Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                        Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                         {
                                             Window_Result.Fail(10);
                                             if (!GameDataManager.GetSetttingData("M8EngleFly", false))
@@ -378,14 +377,14 @@ public class M8Panel2 : MonoBehaviour
                                 }
                                 else if (!IsPick[2])
                                 {
-                                    Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), Time).OnComplete(() =>
+                                    Item[5].GetComponent<RectTransform>().DOLocalMove(new Vector3(800, 400, 0), FlyTime).OnComplete(() =>
                                     {
                                         if (!isDrop)
                                         {
 
                                             UIRoot.Instance.m_LoadingBg.raycastTarget = true;
                                             Eagle.GetComponent<Image>().raycastTarget = false;
-                                            Eagle.DOLocalMove(new Vector2(-600, 450), Time).OnComplete(() =>
+                                            Eagle.DOLocalMove(new Vector2(-600, 450), FlyTime).OnComplete(() =>
                                             {
                                                 Window_Result.Fail(10);
                                                 if (!GameDataManager.GetSetttingData("M8EngleFly", false))

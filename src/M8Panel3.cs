@@ -34,12 +34,12 @@ public class M8Panel3 : MonoBehaviour
 
     public void Btn_ClickCat()
     {
-        Window_Bag rt = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
         // Only one item is used per tap; Item2 is checked first when both are selected. The item
         // is deleted from the bag, so each branch runs at most once per bag copy.
-        if (rt.IsSelect("CatM8Item2"))
+        if (bag.IsSelect("CatM8Item2"))
         {
-            rt.DeleteItem("CatM8Item2");
+            bag.DeleteItem("CatM8Item2");
             Panel4CatGiveItem.SetActive(true);
             Panel4CatNoItem.SetActive(false);
             Panel4Item[2].SetActive(true);
@@ -51,9 +51,9 @@ public class M8Panel3 : MonoBehaviour
             UseM8Item[0] = true;
             PutItem++;
         }
-        else if (rt.IsSelect("CatM8Item3"))
+        else if (bag.IsSelect("CatM8Item3"))
         {
-            rt.DeleteItem("CatM8Item3");
+            bag.DeleteItem("CatM8Item3");
             Panel4CatGiveItem.SetActive(true);
             Panel4CatNoItem.SetActive(false);
             Panel4Item[0].SetActive(true);

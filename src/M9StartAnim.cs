@@ -11,15 +11,15 @@ public class M9StartAnim : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Window_Bag rt = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        rt.BagSettingFalse();
-        rt.Btn_CloseBtnTip();
+        Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        bag.BagSettingFalse();
+        bag.Btn_CloseBtnTip();
     }
 
     public void M9AnimEnd()
     {
-        Window_Bag rt = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-        rt.BagSettingTrue();
-        rt.Btn_OpenBtnTip();
+        Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+        bag.BagSettingTrue();
+        bag.Btn_OpenBtnTip();
     }
 }

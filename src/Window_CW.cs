@@ -221,11 +221,11 @@ public class Window_CW : WindowBase
                     GameDataManager.Gold++;
                     GameDataManager.AdCount += 1;
                     // Opens both the bag and the store so each shows the new coin count.
-                    Window_Bag window = WindowManager.Instance.OpenWindow<Window_Bag>(WindowName.Window_Bag);
-                    window.RefreshGoldCount();
+                    Window_Bag bag = WindowManager.Instance.OpenWindow<Window_Bag>(WindowName.Window_Bag);
+                    bag.RefreshGoldCount();
 
-                    Window_Store window1 = WindowManager.Instance.OpenWindow<Window_Store>(WindowName.Window_Store);
-                    window1.RefreshGoldCount();
+                    Window_Store store = WindowManager.Instance.OpenWindow<Window_Store>(WindowName.Window_Store);
+                    store.RefreshGoldCount();
                     Debug.Log("GameDataManager.AdCount" + GameDataManager.AdCount);
                     Debug.Log("视频观看成功");
 
@@ -329,7 +329,7 @@ public class Window_CW : WindowBase
         };
     }
 
-    public void GoShopYes(Action m_CloseCallBack)
+    public void GoShopYes(Action CloseCallBack)
     {
         m_CWTitleText.SetText(TextID.TipNotEnough);
         m_CWContent.SetText(TextID.ShopContent);
@@ -339,7 +339,7 @@ public class Window_CW : WindowBase
         {
             Window_Store window = WindowManager.Instance.OpenWindow<Window_Store>(WindowName.Window_Store);
             // Hands the caller's action to the store to run when the store closes.
-            window.m_CloseCallBack = m_CloseCallBack;
+            window.m_CloseCallBack = CloseCallBack;
         };
     }
 
@@ -352,8 +352,8 @@ public class Window_CW : WindowBase
         m_YesCallback = () =>
         {
             // Closes the purchase tip before opening the store.
-            var windows = WindowManager.Instance.GetWindow<Window_AlreadyBuyTip>(WindowName.Window_AlreadyBuyTip);
-            windows.Close();
+            var window = WindowManager.Instance.GetWindow<Window_AlreadyBuyTip>(WindowName.Window_AlreadyBuyTip);
+            window.Close();
             WindowManager.Instance.OpenWindow<Window_Store>(WindowName.Window_Store);
         };
     }

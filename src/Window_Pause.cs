@@ -32,12 +32,12 @@ public class Window_Pause : WindowBase
                 Debug.Log("评价等待结束");
                 GameDataManager.IsApprise = true;
                 GameDataManager.Gold += 2;
-                var windows = WindowManager.Instance.GetWindow<Window_Store>(WindowName.Window_Store);
+                var store = WindowManager.Instance.GetWindow<Window_Store>(WindowName.Window_Store);
                 // The store may not exist, so it is refreshed only when found.
-                if (windows != null)
+                if (store != null)
                 {
-                    windows.RefreshGoldCount();
-                    windows.ShowOrHiddenLikeButton();
+                    store.RefreshGoldCount();
+                    store.ShowOrHiddenLikeButton();
                 }
             });
         }

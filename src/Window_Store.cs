@@ -51,11 +51,11 @@ public class Window_Store : WindowBase//商店界面
             // Unix-style seconds from local DateTime.Now. It is compared only with values written
             // the same way, so the offset cancels out.
             long timeStamp = (long)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds; // 相差秒数
-            long ddTime = long.Parse(PlayerPrefs.GetString("AdCellTime", "0"));
-            int ddTimeInt = (int)(timeStamp - ddTime);
+            long AdCellTime = long.Parse(PlayerPrefs.GetString("AdCellTime", "0"));
+            int passTime = (int)(timeStamp - AdCellTime);
             // Remaining cooldown seconds. Example: capped 600s ago gives 3000, shown as 00:50:00.
-            int Time = 3600 - ddTimeInt;//倒计时
-            if (Time <= 0)
+            int countDown = 3600 - passTime;//倒计时
+            if (countDown <= 0)
             {
                // Writing "0" marks no active cooldown, so the next cap starts a new timer in Open.
                PlayerPrefs.SetString("AdCellTime", "0");
@@ -63,10 +63,10 @@ public class Window_Store : WindowBase//商店界面
                m_WaitTime = 0;
             }
             else {
-                TimeSpan timespan = new TimeSpan(0, 0, 0, Time);
+                TimeSpan timespan = new TimeSpan(0, 0, 0, countDown);
                 if (m_WaitText != null)
                 {
-                    // A TimeSpan pattern needs its colons escaped; hh stays under 24 since Time
+                    // A TimeSpan pattern needs its colons escaped; hh stays under 24 since countDown
                     // never exceeds 3600.
                     m_WaitText.text = string.Format("{0:hh\\:mm\\:ss}", timespan);
                 }
@@ -126,9 +126,9 @@ public class Window_Store : WindowBase//商店界面
                 else
                 {
                     //倒数
-                    long ddTime = timeStamp - AdCellTime;
+                    long passTime = timeStamp - AdCellTime;
                     // Example: capped 1000s ago gives a wait of 2600 seconds.
-                    m_WaitTime = (int)(3600 - ddTime);
+                    m_WaitTime = (int)(3600 - passTime);
                     if (m_WaitTime < 0)
                     {
                         //说明倒计时时间已经走完

@@ -317,8 +317,7 @@ public static class GameDataManager
         //测绘后为固定值320,如需增加测绘点力度请修改此值
         const float speed = 320;
 
-        var result = v1 < v2 ? v2 / speed : v1 / speed;
-        return result;
+        return v1 < v2 ? v2 / speed : v1 / speed;
     }
 
     //获取操作状态

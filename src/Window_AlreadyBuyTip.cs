@@ -62,8 +62,7 @@ public class Window_AlreadyBuyTip : WindowBase
     {
         base.Open();
         // Enum value plus one, so the first mission enum (0) looks up hints under id 1.
-        var id = (int) MissionManager.Instance.m_MissionNow.m_MissionName + 1;
-        m_MissionId = id;
+        m_MissionId = (int) MissionManager.Instance.m_MissionNow.m_MissionName + 1;
         m_TitleName.text = LanguageManager.Instance.GetText("120");
         firstBuyPanelText.text = LanguageManager.Instance.GetText("161");
         firstBuyPanelTextYes.text = LanguageManager.Instance.GetText("124");
@@ -347,10 +346,8 @@ public class Window_AlreadyBuyTip : WindowBase
             string id = nowMisAreadyBuyTipIDs[index];
             var tipInfo = TipManager.Instance.GetTipInfoByID(id);
             // Sprite and text come from the hint's PicName and TipLanguage key.
-            Sprite sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.textures, tipInfo.PicName);
-            m_TipImage.sprite = sprite;
-            var s = tipInfo.TipLanguage;
-            m_TipsContent.text = LanguageManager.Instance.GetText(s);
+            m_TipImage.sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.textures, tipInfo.PicName);
+            m_TipsContent.text = LanguageManager.Instance.GetText(tipInfo.TipLanguage);
         }
     }
     //显示图片
@@ -358,7 +355,7 @@ public class Window_AlreadyBuyTip : WindowBase
     { 
         for (int i = 0; i < nowMisAreadyBuyTipIDs.Count; i++)
         {
-            if (nowMisAreadyBuyTipIDs[i].Equals(id.ToString()))
+            if (nowMisAreadyBuyTipIDs[i].Equals(id))
             {
                 ShowImage(i);
                 nowIndex = i;
@@ -437,11 +434,9 @@ public class Window_AlreadyBuyTip : WindowBase
                 if (GameDataManager.Gold >= tipInfo.UseGold)
                 {
                     //扣金币
-                    int allOwnGold = tipInfo.UseGold;
                     // Gold is checked first, so the balance never goes negative here; for example
                     // 50 - 30 = 20.
-                    int curGold = GameDataManager.Gold-allOwnGold;
-                    GameDataManager.Gold = curGold;
+                    GameDataManager.Gold -= tipInfo.UseGold;
                     //保存解锁
                     SaveTipData(tipInfo.ID);
                     //显示解锁的
@@ -534,24 +529,17 @@ public class Window_AlreadyBuyTip : WindowBase
     //检测是否能购买
     private bool IsCanBuy(string ID)
     {
-        bool result = true;
-
         var tipInfo = TipManager.Instance.GetTipInfoByID(ID);
         var condition = tipInfo.Condition;
         var datas = condition.Split(',');
-        bool result1 = false;
+        bool result = false;
         for (int j = 0; j < datas.Length; j++)
         {
             if (!GameDataManager.GetOperation(datas[j]))
             {
-                result1 = true;
+                result = true;
                 break;
             }
-        }
-
-        if (!result1)
-        {
-            result = false;
         }
 
         return result;
@@ -647,9 +635,7 @@ public class Window_AlreadyBuyTip : WindowBase
             if (GameDataManager.Gold >= goldCost)
             {
                 //扣金币
-                int allOwnGold = goldCost;
-                int curGold = GameDataManager.Gold - allOwnGold;
-                GameDataManager.Gold = curGold;
+                GameDataManager.Gold -= goldCost;
                 
                 //保存解锁
                 SaveTipData(info.ID);

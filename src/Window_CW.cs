@@ -255,8 +255,7 @@ public class Window_CW : WindowBase
                 {
                     if (isSucc)
                     {
-                        Action PrepareSkip = YesSkip;
-                        PrepareSkip();
+                        YesSkip();
                         Debug.Log("跳过成功");
                     }
                 });

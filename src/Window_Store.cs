@@ -209,9 +209,7 @@ public class Window_Store : WindowBase//商店界面
                         //给奖励
                         GameDataManager.Gold += 1;
                         //广告观看次数，用于一定时间后触发继续观看广告
-                        int a = GameDataManager.AdCount;
-                        a += 1;
-                        GameDataManager.AdCount = a;
+                        GameDataManager.AdCount += 1;
 
                         // OpenWindow is used here to get the window instances so their gold text
                         // can be refreshed.

@@ -113,7 +113,6 @@ public class Window_Tips : WindowBase//线索界面
             //如果显示的不是第一个，可以回退，所以显示左方向
             m_PrevImage.enabled = true;
         }
-        int maxStep = MissionManager.Instance.m_MissionNow.m_StepMax;
         //获取当前任务已经解锁的最小下标
         m_NowNext = GameDataManager.getMissionNextLockTipIndex(m_NowShow);
         //说明下一个线索没有解锁，并且不是最后
@@ -200,7 +199,6 @@ public class Window_Tips : WindowBase//线索界面
     protected internal void Btn_Next()
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
-        int[] index = GameDataManager.getMissionTipUnlock();
         m_NowNext = GameDataManager.getMissionNextLockTipIndex(m_NowShow);
 
        //如果没有找到染回首最小下标

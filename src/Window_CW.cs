@@ -217,8 +217,7 @@ public class Window_CW : WindowBase
             {
                 if (isSucc)
                 {
-                    // Adds one coin per ad, whatever AppConst.AdReward shows in the prompt text.
-                    GameDataManager.Gold++;
+                    GameDataManager.Gold += AppConst.AdReward;
                     GameDataManager.AdCount += 1;
                     // Opens both the bag and the store so each shows the new coin count.
                     Window_Bag bag = WindowManager.Instance.OpenWindow<Window_Bag>(WindowName.Window_Bag);

@@ -46,7 +46,7 @@ public class Window_Store : WindowBase//商店界面
     {
         // Runs every frame, but only while the cap is reached and Open has started a countdown;
         // the reset ends the countdown, so a later cap waits for Open to start a new one.
-        if (GameDataManager.AdCount >= 20 && m_WaitTime > 0)
+        if (GameDataManager.AdCount >= AppConst.AdMaxCount && m_WaitTime > 0)
         {
             // Unix-style seconds from local DateTime.Now. It is compared only with values written
             // the same way, so the offset cancels out.
@@ -105,7 +105,7 @@ public class Window_Store : WindowBase//商店界面
 
       
         //如果达到广告上限
-        if (GameDataManager.AdCount >= 20)
+        if (GameDataManager.AdCount >= AppConst.AdMaxCount)
         {
             //取出那个数值如果有
             if (PlayerPrefs.HasKey("AdCellTime"))
@@ -189,7 +189,7 @@ public class Window_Store : WindowBase//商店界面
     {
         SoundManager.Instance.PlayEffect(SoundName.effect_button);
         //如果我已经达到了广告加提示上限
-        if (GameDataManager.AdCount >= 20)
+        if (GameDataManager.AdCount >= AppConst.AdMaxCount)
         {
             m_AdCeiling.text = LanguageManager.Instance.GetText("107");
             WaitPop.SetActive(true);
@@ -207,7 +207,7 @@ public class Window_Store : WindowBase//商店界面
                     if (isSucc)
                     {
                         //给奖励
-                        GameDataManager.Gold += 1;
+                        GameDataManager.Gold += AppConst.AdReward;
                         //广告观看次数，用于一定时间后触发继续观看广告
                         GameDataManager.AdCount += 1;
 

@@ -7,7 +7,7 @@ public class BagItem : MonoBehaviour
     public Image m_Trigger;
     public Image m_Icon;
 
-    UnityEngine.UI.Outline m_OutLine;
+    Outline m_OutLine;
     public RectTransform m_IconTrans { get; private set; }
 
     public ItemInfo m_Info

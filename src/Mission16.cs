@@ -5,10 +5,10 @@ using DG.Tweening;
 
 public class Mission16 : MissionBase {
 
-    public UnityEngine.GameObject[] FailAnim;
-    public UnityEngine.GameObject FireAnim;
-    public UnityEngine.UI.Image[] m_Objects;
-    public UnityEngine.GameObject[] m_Item;
+    public GameObject[] FailAnim;
+    public GameObject FireAnim;
+    public Image[] m_Objects;
+    public GameObject[] m_Item;
     public GameObject Panel2;
     public GameObject SuccAnim;
     public GameObject TentPop;

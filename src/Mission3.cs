@@ -54,7 +54,7 @@ public class Mission3 : MissionBase
             //print("音波扩散");
             m_CanvasGroup.DOFade(1f, 1f).OnComplete(() => {
                 //print("背景变白");
-                Extension.Hide(m_WaterRipple);
+                m_WaterRipple.Hide();
                 m_BellSoundImage.SetActive(false);
             });
         });
@@ -108,8 +108,8 @@ public class Mission3 : MissionBase
                 m_OtterTransform.DOAnchorPos(new Vector2(236f, 253f), 1f).OnComplete(() => {
                     m_Otter.SetActive(false);
                     m_SleepoObj.SetActive(true);
-                    Extension.Show(m_SleepZ[0]);
-                    Extension.Show(m_SleepZ[1]);
+                    m_SleepZ[0].Show();
+                    m_SleepZ[1].Show();
 
                     // Success is called with a 2.5-second delay so the sleeping otter is visible
                     // before the result screen.

@@ -83,9 +83,9 @@ public class Window_CW : WindowBase
         }
     }
 
-    #endregion "
+    #endregion
 
-    #endregion "
+    #endregion
 
     #region 得到文本
 

@@ -26,7 +26,7 @@ public static class GameDataManager
     public static Dictionary<string, string> m_SettingDic { get; private set; }
 
     /// <summary>
-    /// Set by the ad server callback in GameManager; only ever raised to true in the shown code.
+    /// Set by the ad server callback in GameManager; only ever raised to true.
     /// </summary>
     public static bool ServerBackInfo = false;
 

@@ -26,7 +26,7 @@ public class M11ChangePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Probably called from animation events, as no shown code calls them.
+    /// Meant for animation events, as no script calls them.
     /// </summary>
     public void PlayGun()
     {

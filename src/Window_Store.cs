@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// 商店界面
+/// Store window: gold display, rewarded ads capped at 20 with a one-hour cooldown, and the
+/// rating buttons. It pauses game time while open.
 /// </summary>
 public class Window_Store : WindowBase//商店界面
 {
@@ -26,10 +28,6 @@ public class Window_Store : WindowBase//商店界面
     public System.Action m_CloseCallBack;
 
 
-    /// <summary>
-    /// Store window: gold display, rewarded ads capped at 20 with a one-hour cooldown, and the
-    /// rating buttons. It pauses game time while open.
-    /// </summary>
     private float m_LeaveTime = 0f;//离开本界面的时间
     private int m_WaitTime = 0;//提示解锁等待时间
     public Text m_AdCeiling;//提示等待信息

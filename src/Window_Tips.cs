@@ -1,14 +1,14 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+/// <summary>
+/// Hint viewer for the current mission. Hints are numbered from 1 per step, and sprites are
+/// named "&lt;mission&gt;-&lt;step&gt;".
+/// </summary>
 public class Window_Tips : WindowBase//线索界面
 {
     public Image m_NextImage;
     public Image m_PrevImage;
-    /// <summary>
-    /// Hint viewer for the current mission. Hints are numbered from 1 per step, and sprites are
-    /// named "&lt;mission&gt;-&lt;step&gt;".
-    /// </summary>
     public Image m_TipImage;//提示图片
     public Image m_ConsumeSign;
     public Text m_ConsumeText;
